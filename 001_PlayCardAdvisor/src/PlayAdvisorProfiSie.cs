@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+[PlayAdvisorAttributes(ePlayerLevel.Profi, ePlayTyp.Sie)]
+public class PlayAdvisorProfiSie : PlayAdvisorIntermediateSie
+{
+    public PlayAdvisorProfiSie()
+    {
+
+    }
+
+    /// <summary>
+    /// Adds nothing yet: the expert advisor for this game type returns exactly what the
+    /// intermediate advisor picks for the same hand, allowed types and position.
+    /// </summary>
+    public override ePlayTyp GetPlay(IHand hand, List<ePlayTyp> allowedPlayTypes, ePlayPosition playPosition)
+    {
+        ePlayTyp result = base.GetPlay(hand, allowedPlayTypes, playPosition);
+
+        return result;
+    }
+
+}
