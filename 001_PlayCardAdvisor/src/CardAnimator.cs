@@ -1,3 +1,4 @@
+using Assets.scripts.bl.core;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Assets.scripts.bl.core;
 using UnityEngine;
 
 /// <summary>
@@ -124,7 +125,7 @@ public class CardController : MonoBehaviour
                 break;
         }
 
-        Card = global::Card.GetCard(cardType, cardColor);
+        Card = Card.GetCard(cardType, cardColor);
     }
 
     private void OnMouseDown()

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Assets.BL;
 using Assets.scripts.bl.core;
+using Assets.scripts.bl.core.game;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
@@ -347,7 +348,7 @@ public class GameController : MonoBehaviour
             playerName = "Kevin";
         }
 
-        var profilevel = (ePlayerLevel)PlayerPrefs.GetInt("Level", (int)ePlayerLevel.Level0); ;
+        var profilevel = (ePlayerLevel)PlayerPrefs.GetInt("Level", (int)ePlayerLevel.Beginner); ;
 
         _humanPlayer = new PlayerHuman(playerName, profilevel) { Position = eTablePosition.player };
         Game.AddPlayer(_humanPlayer);
@@ -1207,7 +1208,7 @@ public class GameController : MonoBehaviour
             {
                 ResetPlayersNameDisplay();
 
-                if (e.Player.Level == ePlayerLevel.Level0)
+                if (e.Player.Level == ePlayerLevel.Beginner)
                 {
                     DisplayHighestBetInformation();
                 }

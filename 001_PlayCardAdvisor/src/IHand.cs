@@ -64,7 +64,7 @@ public interface IHand
     /// <param name="bWithOber">Ob die Karte auch ein Ober ist.</param>
     /// <param name="bWithUnter">Ob die Karte auch ein Unter ist.</param>
     /// <returns>Liefert die Anzahl der Karten der Kartenfarbe bzw. falls Trumpffarbe angegeben bzw. die Karte ein Ober oder Unter ist.</returns>
-    int GetAmountColor(eCardColor color, bool bWithOber, bool bWithUnter);
+    int GetAmountColor(eCardColor color, bool bWithOber = false, bool bWithUnter = false);
 
     /// <summary>
     /// Ermittelt ob der Spieler eine bestimmte Spielkarte auf der Hand hat.

@@ -27,6 +27,7 @@ public enum ePlayTyp
     MitDerSchellen,
     Ramsch,
     Hochzeit,
+    Schwein,
     Weiter,
     Spielen, AuchSpielen,
     AuchSpielenWenz,

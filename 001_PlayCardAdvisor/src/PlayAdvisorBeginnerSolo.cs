@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.scripts.bl.core;
-using Assets.scripts.bl.rules;
 using System.Linq;
 
 [PlayAdvisorAttributes(ePlayerLevel.Beginner, ePlayTyp.Solo)]

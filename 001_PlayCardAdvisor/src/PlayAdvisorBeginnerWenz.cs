@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.scripts.bl.core;
-using Assets.scripts.bl.rules;
 using System.Linq;
 
 [PlayAdvisorAttributes(ePlayerLevel.Beginner, ePlayTyp.Wenz)]

@@ -1,6 +1,7 @@
 	using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.scripts.bl.core;
 
 /// <summary>
 /// Base class for a play.

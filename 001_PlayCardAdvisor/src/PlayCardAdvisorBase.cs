@@ -529,7 +529,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
         int? ret = null;
         // The weakest level does not count points, so callers get null and must treat that as
         // unknown.
-        if (Player.Level == ePlayerLevel.Doof) return null;
+        if (Player.Level == ePlayerLevel.Beginner) return null;
         var list = new List<IPlayer>();
         list.Add(Player);
         if (Play.IsRufspiel())
@@ -554,7 +554,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
    protected int? OthersPoints()
    {
        int? ret = null;
-        if (Player.Level == ePlayerLevel.Doof) return null;
+        if (Player.Level == ePlayerLevel.Beginner) return null;
         var list = new List<IPlayer>();
         list.Add(Player);
         if (Play.IsRufspiel())
@@ -695,7 +695,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
                 if ((card.TrumpValue + cardcount) == 7)
                     ret.Add(card);
             }
-            if (Player.Level == ePlayerLevel.Doof)
+            if (Player.Level == ePlayerLevel.Beginner)
             {
                 var cardcount = Play.GetAllPlayedCards().Where(c => c.TrumpValue >= 10).Count(c => c.Color == card.Color && !Play.IsCardTrump(c) && Play.IsCardHigher(c, card));
                 if ((card.TrumpValue + cardcount) == 7) ret.Add(card);

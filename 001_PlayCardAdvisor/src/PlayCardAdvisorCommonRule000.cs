@@ -1,6 +1,5 @@
 using System.Linq;
 using Assets.scripts.bl.core;
-using Assets.scripts.bl.play;
 
 //     Beginner:
 //           - irgendeine Karte

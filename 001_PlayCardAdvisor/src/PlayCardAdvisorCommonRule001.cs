@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.scripts.bl.play;
 
 //   Beginner:
 //         - letzter + gehört nicht uns + kann nicht stechen => keine Schmier oder kleinste Schmier

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.scripts.bl.play;
 
 /// <summary>
 /// Collects bets of one play, tracks the last bet and doubles the multiplier for each Kontra.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Assets.scripts.bl.play;
+using Assets.scripts.bl.core;
 
 #pragma warning disable 169
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.bl.core;
-using Assets.scripts.bl.play;
 
 /// <summary>A computer player</summary>
 public class PlayerComputer : Player

@@ -1,4 +1,3 @@
-using Assets.scripts.bl.play;
 
 /// <summary>
 /// Bets come from the user interface; here only a repeated Weiter is placed again.

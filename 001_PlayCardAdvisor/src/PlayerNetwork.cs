@@ -1,4 +1,3 @@
-using Assets.scripts.bl.play;
 
 /// <summary>
 /// Seat controlled remotely: it bids and plays nothing locally.

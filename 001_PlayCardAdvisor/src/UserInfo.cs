@@ -6,7 +6,7 @@ public static class UserInfo
     /// <summary>
     /// Each point is worth 10 cents. For example, 23 points become 230 cents, shown as 2 euro 30.
     /// </summary>
-    public static string GetMoneyInfo(int points, bool valueOnly)
+    public static string GetMoneyInfo(int points, bool valueOnly = false)
     {
         string retValue=string.Empty;
 

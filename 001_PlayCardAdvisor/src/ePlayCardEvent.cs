@@ -154,7 +154,7 @@ public interface IPlay
     /// bPlayer selects the playing side or the opponents; ignoreSearch leaves out the search for
     /// the called card.
     /// </summary>
-    List<IPlayer> GetPlayer(bool bPlayer, bool ignoreSearch);
+    List<IPlayer> GetPlayer(bool bPlayer, bool ignoreSearch = false);
 
     /// <summary>
     /// Ruft alle gespielten Runden ab.

@@ -1,7 +1,5 @@
 namespace PlayCardAdvisor
 {
-    using Umbau.Contacts;
-    using Umbau.Utils;
 
 	/// <summary>
 	/// Fallback Wenz rule with the lowest weight and no extra game types. It logs and returns the

@@ -1,6 +1,4 @@
 using System.Linq;
-using Umbau.Contacts;
-using Umbau.Utils;
 
 namespace PlayCardAdvisor
 {
