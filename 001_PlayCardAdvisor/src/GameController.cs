@@ -423,6 +423,7 @@ public class GameController : MonoBehaviour
             SendToClient("RPC_AddPlayers", RPCMode.Others, names);
         }
 
+        SetHeadPicturesForComputerPlayer();
         CreateMyPlay(false);
     }
 

@@ -39,6 +39,7 @@ public class PanelController : MonoBehaviour
 
 	void OnMouseDown()
 	{
+		hasMouseActive = true;
 	}
 
 	void OnMouseUp ()

@@ -136,7 +136,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
+        public static void Log(object message) { Console.WriteLine(Convert.ToString(message)?.TrimEnd()); }
     }
 
     public enum KeyCode { None = 0, Escape = 27 }

@@ -1,0 +1,167 @@
+// The host program: does Unity's part of loading a scene and running its frames, and passes on a
+// user's typed lines as input. Usage: host [scene] [--prefs FILE]
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        var scene = 0;
+        for (var i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--prefs") PlayerPrefs.FilePath = args[++i];
+            else scene = int.Parse(args[i]);
+        }
+        Engine.SceneLoader = Scenes.Build;
+        Engine.LoadScene(scene);
+        Engine.Frame();
+
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            Console.WriteLine("> " + line.Trim());
+            Execute(words);
+        }
+        return 0;
+    }
+
+    public static void Execute(string[] words)
+    {
+        var arg = words.Length > 1 ? words[1] : null;
+        var rest = words.Length > 2 ? words[2] : null;
+        switch (words[0])
+        {
+            case "wait":
+                Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                return;
+            case "show":
+                Show();
+                return;
+            case "click":
+                Click(arg, rest);
+                break;
+            case "play":
+                var card = Hand().FirstOrDefault(c => c.spriteRenderer.sprite.name == arg);
+                if (card == null) Console.WriteLine("no card " + arg + " in your hand");
+                else
+                {
+                    Drag(card.gameObject, 1f);
+                    if (Hand().Contains(card)) Console.WriteLine(arg + " cannot be played now");
+                }
+                break;
+            case "drag":
+                var target = Find(arg);
+                if (target == null) Console.WriteLine("nothing named " + arg);
+                else Drag(target, float.Parse(rest, CultureInfo.InvariantCulture));
+                break;
+            case "type":
+                var field = Find(arg)?.GetComponent<InputField>();
+                if (field == null) Console.WriteLine("no input field " + arg);
+                else field.text = rest ?? string.Empty;
+                break;
+            case "toggle":
+                var toggle = Find(arg)?.GetComponent<Toggle>();
+                if (toggle == null || !toggle.IsActive() || !toggle.interactable) Console.WriteLine("no toggle " + arg);
+                else toggle.isOn = rest == "on";
+                break;
+            case "escape":
+                Engine.PressKey(KeyCode.Escape);
+                break;
+            default:
+                Console.WriteLine("commands: click NAME [ARG], play CARD, drag NAME DY, type FIELD TEXT, toggle FIELD on|off, escape, wait SECONDS, show");
+                return;
+        }
+        Engine.Frame();
+    }
+
+    private static GameObject Find(string name)
+    {
+        return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+    }
+
+    /// <summary>Presses the button wired to the handler, or else the one of that name or caption.</summary>
+    private static void Click(string handler, string argument)
+    {
+        var usable = Scenes.Wires.Where(w => w.Button != null && w.Button.IsActive() && w.Button.interactable).ToList();
+        var wire = usable.FirstOrDefault(w => w.Handler == handler && (w.Argument == null || argument == null || w.Argument == argument));
+        if (wire != null)
+        {
+            Scenes.TypedArgument = argument;
+            wire.Button.onClick.Invoke();
+            return;
+        }
+        var button = Engine.LiveObjects().Select(g => g.GetComponent<Button>())
+            .FirstOrDefault(b => b != null && b.IsActive() && b.interactable && (b.name == handler ||
+                (b.GetComponentInChildren<Text>()?.text ?? string.Empty).Contains(handler + (argument == null ? string.Empty : " " + argument))));
+        if (button != null) button.onClick.Invoke();
+        else Console.WriteLine(handler + ": no such button to press now");
+    }
+
+    /// <summary>Presses the pointer on the object, moves it up by dy and lets go.</summary>
+    private static void Drag(GameObject target, float dy)
+    {
+        Input.mousePosition = target.transform.position;
+        target.SendMessage("OnMouseDown");
+        Engine.Frame();
+        Input.mousePosition = Input.mousePosition + new Vector3(0f, dy);
+        Engine.Frame();
+        target.SendMessage("OnMouseUp");
+    }
+
+    private static IEnumerable<CardController> Cards(IEnumerable<GameObject> slots)
+    {
+        return slots.SelectMany(s => Enumerable.Range(0, s.transform.childCount).Select(i => s.transform.GetChild(i)))
+            .Select(t => t.GetComponent<CardController>()).Where(c => c != null && c.gameObject.activeInHierarchy);
+    }
+
+    private static IEnumerable<CardController> Hand()
+    {
+        var table = UnityEngine.Object.FindObjectOfType<GameController>();
+        return table == null ? new CardController[0] : Cards(table.HandSlotsBottom.slots);
+    }
+
+    private static string Names(IEnumerable<CardController> cards)
+    {
+        var names = cards.Select(c => c.spriteRenderer.sprite?.name).ToList();
+        return names.Count == 0 ? "-" : string.Join(" ", names);
+    }
+
+    /// <summary>Prints the screen: the active objects with their texts, and the cards.</summary>
+    public static void Show()
+    {
+        Console.WriteLine("== scene " + Engine.LoadedScene + ", time " + Time.time.ToString("F1", CultureInfo.InvariantCulture) + " s ==");
+        foreach (var go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+        {
+            var text = go.GetComponent<Text>();
+            if (text != null && text.text != string.Empty && text.text != go.transform.parent?.name)
+                Console.WriteLine("  " + go.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / "));
+            var input = go.GetComponent<InputField>();
+            if (input != null) Console.WriteLine("  " + go.name + ": [" + input.text + "]");
+            var toggle = go.GetComponent<Toggle>();
+            if (toggle != null) Console.WriteLine("  " + go.name + ": " + (toggle.isOn ? "[x]" : "[ ]") + (toggle.interactable ? string.Empty : " (locked)"));
+            var image = go.GetComponent<Image>();
+            if (image != null && image.sprite != null)
+                Console.WriteLine("  " + go.name + ": picture " + (image.sprite.name != string.Empty ? image.sprite.name
+                    : image.sprite.texture.width + "x" + image.sprite.texture.height));
+        }
+        var buttons = Scenes.Wires.Where(w => w.Button != null && w.Button.IsActive() && w.Button.interactable)
+            .Select(w => w.Handler + (w.Argument != null ? " " + w.Argument : string.Empty)).Distinct();
+        Console.WriteLine("  buttons: " + string.Join(", ", buttons));
+        var table = UnityEngine.Object.FindObjectOfType<GameController>();
+        if (table == null) return;
+        Console.WriteLine("  your hand: " + Names(Hand()));
+        var seats = new[] { "left", "top", "right", "you" };
+        Console.WriteLine("  table: " + string.Join("  ", seats.Select((s, i) => s + " " + Names(Cards(new[] { table.TableSlots[i] })))));
+        Console.WriteLine("  hands: " + string.Join("  ", new[] { table.HandSlotsLeft, table.HandSlotsTop, table.HandSlotsRight }
+            .Select((h, i) => seats[i] + " " + Names(Cards(h.slots)))));
+        if (table.sidebarPanel.activeSelf) Console.WriteLine("  last trick: " + Names(Cards(table.sideBarLastRoundSlots)));
+        if (table.tipArea.activeSelf) Console.WriteLine("  tip card: " + Names(Cards(new[] { table.tipCard })));
+    }
+}
