@@ -3097,7 +3097,7 @@ public class GameController : MonoBehaviour
         HideTipArea();
         BetArea.SetActive(false);
 
-        if (Play.PlayTyp == ePlayTyp.Wenz)
+        if (Play.IsWenz())
         {
             PlaceHumanBet(toggleDu.isOn ? ePlayTyp.DeutscherWenzDu : ePlayTyp.DeutscherWenz);
         }

@@ -598,7 +598,7 @@ public class PlayBase : IPlay
 	{
 		// These range checks depend on the declared order of ePlayTyp; reordering the enum changes
 		// which plays they match.
-		return PlayTyp >= ePlayTyp.Sie && PlayTyp <= ePlayTyp.AuchSpielenSolo;
+		return PlayTyp >= ePlayTyp.Sie && PlayTyp <= ePlayTyp.SchellenSoloDu || PlayTyp == ePlayTyp.AuchSpielenSolo;
 	}
 
 	/// <summary>
@@ -620,7 +620,7 @@ public class PlayBase : IPlay
 	/// </returns>
 	public bool IsWenz()
 	{
-		return PlayTyp >= ePlayTyp.Wenz && PlayTyp <= ePlayTyp.AuchSpielenWenz;
+		return PlayTyp >= ePlayTyp.Wenz && PlayTyp <= ePlayTyp.SchellenWenzDu || PlayTyp == ePlayTyp.AuchSpielenWenz;
 	}
 
 	/// <summary>
@@ -631,7 +631,7 @@ public class PlayBase : IPlay
 	/// </returns>
 	public bool IsGeier()
 	{
-		return PlayTyp >= ePlayTyp.Geier && PlayTyp <= ePlayTyp.AuchSpielenGeier;
+		return PlayTyp >= ePlayTyp.Geier && PlayTyp <= ePlayTyp.SchellenGeierDu || PlayTyp == ePlayTyp.AuchSpielenGeier;
 	}
 
 	/// <summary>

@@ -34,8 +34,8 @@ public class Player : IPlayer
 
     #region Implementation of IPlayer
 
-    /// <summary>file scope static playadvisors</summary>
-    static List<IPlayAdvisor> _playAdvisor = null;
+    /// <summary>The playadvisors of this player's level</summary>
+    List<IPlayAdvisor> _playAdvisor = null;
 
     /// <summary>Game a player is playing</summary>
     public IGame Game
