@@ -39,7 +39,7 @@ public static class Program
         switch (words[0])
         {
             case "wait":
-                Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                Wait(float.Parse(arg, CultureInfo.InvariantCulture));
                 return;
             case "show":
                 Show();
@@ -79,6 +79,23 @@ public static class Program
                 return;
         }
         Engine.Frame();
+    }
+
+    /// <summary>
+    /// Runs the game clock on, paced to the real clock times the setting SCHAFKOPF_SPEED (1 by
+    /// default; 0 runs the frames as fast as they go).
+    /// </summary>
+    private static void Wait(float seconds)
+    {
+        var speed = float.Parse(Environment.GetEnvironmentVariable("SCHAFKOPF_SPEED") ?? "1", CultureInfo.InvariantCulture);
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        var start = Time.time;
+        while (Time.time < start + seconds - 1e-4f && !Engine.QuitRequested)
+        {
+            Engine.Frame();
+            var ahead = speed > 0 ? (Time.time - start) / speed - clock.Elapsed.TotalSeconds : 0;
+            if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
+        }
     }
 
     private static GameObject Find(string name)
@@ -139,6 +156,8 @@ public static class Program
         Console.WriteLine("== scene " + Engine.LoadedScene + ", time " + Time.time.ToString("F1", CultureInfo.InvariantCulture) + " s ==");
         foreach (var go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
         {
+            if (go.GetComponent<Behaviour>() == null && go.GetComponent<SpriteRenderer>() == null && !go.name.Contains("Slot"))
+                Console.WriteLine("  [" + go.name + "]");
             var text = go.GetComponent<Text>();
             if (text != null && text.text != string.Empty && text.text != go.transform.parent?.name)
                 Console.WriteLine("  " + go.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / "));

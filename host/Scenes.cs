@@ -33,7 +33,7 @@ public static class Scenes
         {
             case 0: StartMenu(); break;
             case 1: Table(); break;
-            case 2: break;
+            case 2: Options(); break;
             case 3: Lobby<OnlineController>(); break;
             case 4: Bluetooth(); break;
             case 5: Lobby<LANController>(); break;
@@ -174,6 +174,13 @@ public static class Scenes
             translation.bay = c[3];
         }
         BindTheRest(menu);
+    }
+
+    private static void Options()
+    {
+        var options = Make("OptionsController").AddComponent<OptionsController>();
+        Fill(options, new Dictionary<string, int> { { "quickChatTexts", 12 } });
+        BindTheRest(options);
     }
 
     private static void Table()

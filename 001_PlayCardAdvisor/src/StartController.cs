@@ -64,6 +64,8 @@ public class StartController : MonoBehaviour
         // A positive balance shows the won text, zero or less the lost text, followed by the
         // formatted amount.
         highscore.text = (money > 0 ? language.GetString(language.Languageid.Won) : language.GetString(language.Languageid.Lost)) + UserInfo.GetMoneyInfo(money, true);
+
+        DisplayCurrentAmountOfRules();
     }
 
     private static void EnableButtons(bool enable)

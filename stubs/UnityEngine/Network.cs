@@ -57,17 +57,4 @@ namespace UnityEngine
         public static void UnregisterHost() { }
         internal static HostData[] Hosts(string gameType) { return new HostData[0]; }
     }
-
-    public class AndroidJavaObject : IDisposable
-    {
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void Dispose() { }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
-    }
 }
