@@ -21,15 +21,34 @@ public static class Program
         Engine.LoadScene(scene);
         Engine.Frame();
 
-        string line;
-        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        // The lines are read aside, so that the game runs on in the clock's time while the user
+        // types; with the setting SCHAFKOPF_SPEED at 0 the clock runs only on 'wait'.
+        var lines = new System.Collections.Concurrent.BlockingCollection<string>();
+        new System.Threading.Thread(() =>
         {
-            var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#")) continue;
-            Console.WriteLine("> " + line.Trim());
-            Execute(words);
+            string read;
+            while ((read = Console.ReadLine()) != null) lines.Add(read);
+            lines.CompleteAdding();
+        }) { IsBackground = true }.Start();
+
+        while (!Engine.QuitRequested)
+        {
+            if (lines.TryTake(out var line, Speed > 0 ? 0 : -1))
+            {
+                var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#")) continue;
+                Console.WriteLine("> " + line.Trim());
+                Execute(words);
+            }
+            else if (lines.IsCompleted) break;
+            else Wait(Engine.FrameTime);
         }
         return 0;
+    }
+
+    private static float Speed
+    {
+        get { return float.Parse(Environment.GetEnvironmentVariable("SCHAFKOPF_SPEED") ?? "1", CultureInfo.InvariantCulture); }
     }
 
     public static void Execute(string[] words)
@@ -87,7 +106,7 @@ public static class Program
     /// </summary>
     private static void Wait(float seconds)
     {
-        var speed = float.Parse(Environment.GetEnvironmentVariable("SCHAFKOPF_SPEED") ?? "1", CultureInfo.InvariantCulture);
+        var speed = Speed;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         var start = Time.time;
         while (Time.time < start + seconds - 1e-4f && !Engine.QuitRequested)
@@ -150,6 +169,14 @@ public static class Program
         return names.Count == 0 ? "-" : string.Join(" ", names);
     }
 
+    /// <summary>A text's colour where it marks something: the player to move, a won or lost play.</summary>
+    private static string Marked(Color color)
+    {
+        if (color.r == 0f && color.g == 1f && color.b == 1f) return " (cyan)";
+        if (color.r == 1f && color.g == 0f && color.b == 0f) return " (red)";
+        return color.r == 0f && color.g == 1f && color.b == 0f ? " (green)" : string.Empty;
+    }
+
     /// <summary>Prints the screen: the active objects with their texts, and the cards.</summary>
     public static void Show()
     {
@@ -160,12 +187,13 @@ public static class Program
                 Console.WriteLine("  [" + go.name + "]");
             var text = go.GetComponent<Text>();
             if (text != null && text.text != string.Empty && text.text != go.transform.parent?.name)
-                Console.WriteLine("  " + go.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / "));
+                Console.WriteLine("  " + go.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / ") + Marked(text.color));
             var input = go.GetComponent<InputField>();
             if (input != null) Console.WriteLine("  " + go.name + ": [" + input.text + "]");
             var toggle = go.GetComponent<Toggle>();
             if (toggle != null) Console.WriteLine("  " + go.name + ": " + (toggle.isOn ? "[x]" : "[ ]") + (toggle.interactable ? string.Empty : " (locked)"));
             var image = go.GetComponent<Image>();
+            if (image != null && image.sprite == null && Marked(image.color) != string.Empty) Console.WriteLine("  " + go.name + ":" + Marked(image.color));
             if (image != null && image.sprite != null)
                 Console.WriteLine("  " + go.name + ": picture " + (image.sprite.name != string.Empty ? image.sprite.name
                     : image.sprite.texture.width + "x" + image.sprite.texture.height));

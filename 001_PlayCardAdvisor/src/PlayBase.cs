@@ -121,10 +121,10 @@ public class PlayBase : IPlay
 	{
 		List<ICard> lstCards = new List<ICard>();
 
-		// A fresh deck is drawn at random only when there is no earlier play with rounds.
+		// A fresh deck is drawn at random only when there is no earlier play with played cards.
 		// Otherwise the cards are gathered from the previous play's tricks, taken player by player
 		// in seat order, so stacks won by the same player stay together before the riffle passes.
-		if (_game.CurPlay == null || _game.CurPlay.Rounds == null || _game.CurPlay.Rounds.Count <= 0)
+		if (_game.CurPlay == null || _game.CurPlay.Rounds == null || _game.CurPlay.GetAllPlayedCards().Count <= 0)
 		{
 			// Draws without replacement from _game.Cards, which is empty after this loop until
 			// refilled below.
