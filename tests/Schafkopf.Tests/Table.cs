@@ -47,7 +47,7 @@ public static class Table
         return Assets.scripts.bl.core.Card.GetCard(types["azkou987".IndexOf(name[1])], colors["eghs".IndexOf(name[0])]);
     }
 
-    private static string Name(ICard card)
+    public static string Name(ICard card)
     {
         return "eghs"["EGHS".IndexOf(card.Color.ToString()[0])].ToString() + "azkou987"[new[] { 14, 13, 12, 11, 10, 9, 8, 7 }.ToList().IndexOf((int)card.Cardtype)];
     }
