@@ -29,9 +29,9 @@ public class Lan
 
             // Bert sees the same table from his own seat, with the cards this device dealt him.
             bert.Type("wait 8", "show");
-            Assert.Equal("Anna", bert.Line("  textPlayerTop: ", l => true));
-            Assert.Equal(seats[eTablePosition.right], bert.Line("  textPlayerLeft: "));
-            Assert.Equal(seats[eTablePosition.left], bert.Line("  textPlayerRight: "));
+            Assert.Equal("Anna", bert.Line("  textPlayerTop: ").Replace(" (cyan)", string.Empty));
+            Assert.Equal(seats[eTablePosition.right], bert.Line("  textPlayerLeft: ").Replace(" (cyan)", string.Empty));
+            Assert.Equal(seats[eTablePosition.left], bert.Line("  textPlayerRight: ").Replace(" (cyan)", string.Empty));
             var dealt = Table.Play.GetHandForPlayer(Table.Game.Players.Single(p => p.Name == "Bert")).GetCards().Select(Table.Name);
             Assert.Equal(dealt.OrderBy(c => c), bert.Line("  your hand: ").Split(' ').OrderBy(c => c));
 
