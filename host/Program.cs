@@ -200,7 +200,10 @@ public static class Program
         }
         var buttons = Scenes.Wires.Where(w => w.Button != null && w.Button.IsActive() && w.Button.interactable)
             .Select(w => w.Handler + (w.Argument != null ? " " + w.Argument : string.Empty)).Distinct();
-        Console.WriteLine("  buttons: " + string.Join(", ", buttons));
+        var others = Engine.LiveObjects().Select(g => g.GetComponent<Button>())
+            .Where(b => b != null && b.IsActive() && b.interactable && !Scenes.Wires.Any(w => w.Button == b))
+            .Select(b => "\"" + b.GetComponentInChildren<Text>()?.text + "\"");
+        Console.WriteLine("  buttons: " + string.Join(", ", buttons.Concat(others)));
         var table = UnityEngine.Object.FindObjectOfType<GameController>();
         if (table == null) return;
         Console.WriteLine("  your hand: " + Names(Hand()));

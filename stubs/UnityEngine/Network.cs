@@ -358,7 +358,7 @@ namespace UnityEngine
 
         public static void UnregisterHost()
         {
-            if (_registered != null) File.Delete(_registered);
+            if (_registered != null && File.Exists(_registered)) File.Delete(_registered);
             _registered = null;
         }
 
@@ -366,7 +366,7 @@ namespace UnityEngine
         internal static HostData[] Hosts(string gameType)
         {
             var folder = Path.Combine(Folder, gameType);
-            if (!Directory.Exists(folder)) return new HostData[0];
+            Directory.CreateDirectory(folder);
             return Directory.GetFiles(folder).Select(file =>
             {
                 var lines = File.ReadAllLines(file);
