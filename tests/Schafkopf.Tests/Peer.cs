@@ -16,6 +16,9 @@ public sealed class Peer : IDisposable
     private readonly List<string> _output = new List<string>();
     private readonly string _prefs = Path.GetTempFileName();
 
+    /// <summary>The peer device's stored prefs.</summary>
+    public string Prefs { get { return File.ReadAllText(_prefs); } }
+
     public Peer(int scene, string playerName, params string[] settings)
     {
         File.WriteAllText(_prefs, "s\tPlayerName\t" + playerName + "\n");
