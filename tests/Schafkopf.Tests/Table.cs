@@ -29,13 +29,16 @@ public static class Table
         Engine.Frame();
     }
 
-    /// <summary>Starts the table; with fixedDeal the first deal is the one above.</summary>
-    public static void Start(bool fixedDeal, bool freshPrefs = true)
+    /// <summary>
+    /// Starts the table; with fixedDeal the first deal is the one above, turned so that the seat
+    /// strongSeat (0 left .. 3 human) holds the strong hand.
+    /// </summary>
+    public static void Start(bool fixedDeal, bool freshPrefs = true, int strongSeat = 3)
     {
         Load(1, freshPrefs);
         if (fixedDeal)
         {
-            var cards = Enumerable.Range(0, 32).Select(i => Card(Hands[i % 4][i / 4])).ToArray();
+            var cards = Enumerable.Range(0, 32).Select(i => Card(Hands[(i % 4 + 3 - strongSeat) % 4][i / 4])).ToArray();
             ((PlaySingle)Play).MakeHands(cards);
         }
     }
