@@ -242,6 +242,7 @@ public static class Scenes
         table.PlayEndArea.AddComponent<Image>();
         table.buttonKnocking.gameObject.AddComponent<Image>();
         table.sidebarPanel.AddComponent<PanelController>();
+        table.sidebarPanel.transform.position = new Vector3(6f, 3f);
 
         var playAgain = Make("PlayAgain", table.PlayEndArea);
         table.buttonPlayAgain.transform.parent = playAgain.transform;

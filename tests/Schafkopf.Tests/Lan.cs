@@ -73,4 +73,18 @@ public class Lan
             Network.Disconnect();
         }
     }
+
+    [Fact]
+    public void AClientDealsAgainWhenAllPassedAfterTheServerOpenedTheFirstTrick()
+    {
+        var game = new Assets.scripts.bl.core.GameLanClient(true);
+        game.AddPlayer(new PlayerHuman("Bert", ePlayerLevel.Beginner) { Position = eTablePosition.player });
+        foreach (var seat in new[] { eTablePosition.left, eTablePosition.top, eTablePosition.right })
+            game.AddPlayer(new PlayerNetwork(game, seat.ToString(), "0") { Position = seat });
+        game.CreatePlay(false);
+        game.CurPlay.CreateNewRound();
+
+        game.CreatePlay(false);
+        Assert.Equal(32, game.Cards.Distinct().Count());
+    }
 }

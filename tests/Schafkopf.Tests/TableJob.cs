@@ -43,4 +43,20 @@ public class TableJob
         Assert.Equal(8, Table.Play.GetHandForPlayer(Table.Human).CurrentCards);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void TheSidebarFollowsTheDragDownAndSnapsBackWhenLetGoHigh()
+    {
+        Table.Start(fixedDeal: false);
+        var panel = Object.FindObjectOfType<GameController>().sidebarPanel;
+        Table.Do("click OnButtonSidebarButton");
+        Input.mousePosition = panel.transform.position;
+        panel.SendMessage("OnMouseDown");
+        Input.mousePosition = new Vector3(6f, 1f);
+        Engine.Frame();
+        Assert.Equal(1f, panel.transform.position.y, 3);
+        Input.mousePosition = new Vector3(6f, 2f);
+        panel.SendMessage("OnMouseUp");
+        Assert.Equal(3f, panel.transform.position.y, 3);
+    }
 }
