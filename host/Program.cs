@@ -46,9 +46,12 @@ public static class Program
         return 0;
     }
 
-    private static float Speed
+    private static readonly float Speed = float.Parse(Environment.GetEnvironmentVariable("SCHAFKOPF_SPEED") ?? "1", CultureInfo.InvariantCulture);
+
+    /// <summary>A button that a press reaches: active, enabled and interactable.</summary>
+    private static bool Usable(Button button)
     {
-        get { return float.Parse(Environment.GetEnvironmentVariable("SCHAFKOPF_SPEED") ?? "1", CultureInfo.InvariantCulture); }
+        return button != null && button.IsActive() && button.interactable;
     }
 
     public static void Execute(string[] words)
@@ -106,13 +109,12 @@ public static class Program
     /// </summary>
     private static void Wait(float seconds)
     {
-        var speed = Speed;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         var start = Time.time;
         while (Time.time < start + seconds - 1e-4f && !Engine.QuitRequested)
         {
             Engine.Frame();
-            var ahead = speed > 0 ? (Time.time - start) / speed - clock.Elapsed.TotalSeconds : 0;
+            var ahead = Speed > 0 ? (Time.time - start) / Speed - clock.Elapsed.TotalSeconds : 0;
             if (ahead > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(ahead));
         }
     }
@@ -125,8 +127,7 @@ public static class Program
     /// <summary>Presses the button wired to the handler, or else the one of that name or caption.</summary>
     private static void Click(string handler, string argument)
     {
-        var usable = Scenes.Wires.Where(w => w.Button != null && w.Button.IsActive() && w.Button.interactable).ToList();
-        var wire = usable.FirstOrDefault(w => w.Handler == handler && (w.Argument == null || argument == null || w.Argument == argument));
+        var wire = Scenes.Wires.FirstOrDefault(w => Usable(w.Button) && w.Handler == handler && (w.Argument == null || argument == null || w.Argument == argument));
         if (wire != null)
         {
             Scenes.TypedArgument = argument;
@@ -134,7 +135,7 @@ public static class Program
             return;
         }
         var button = Engine.LiveObjects().Select(g => g.GetComponent<Button>())
-            .FirstOrDefault(b => b != null && b.IsActive() && b.interactable && (b.name == handler ||
+            .FirstOrDefault(b => Usable(b) && (b.name == handler ||
                 (b.GetComponentInChildren<Text>()?.text ?? string.Empty).Contains(handler + (argument == null ? string.Empty : " " + argument))));
         if (button != null) button.onClick.Invoke();
         else Console.WriteLine(handler + ": no such button to press now");
@@ -193,15 +194,15 @@ public static class Program
             var toggle = go.GetComponent<Toggle>();
             if (toggle != null) Console.WriteLine("  " + go.name + ": " + (toggle.isOn ? "[x]" : "[ ]") + (toggle.interactable ? string.Empty : " (locked)"));
             var image = go.GetComponent<Image>();
-            if (image != null && image.sprite == null && Marked(image.color) != string.Empty) Console.WriteLine("  " + go.name + ":" + Marked(image.color));
             if (image != null && image.sprite != null)
                 Console.WriteLine("  " + go.name + ": picture " + (image.sprite.name != string.Empty ? image.sprite.name
                     : image.sprite.texture.width + "x" + image.sprite.texture.height));
+            else if (image != null && Marked(image.color) != string.Empty) Console.WriteLine("  " + go.name + ":" + Marked(image.color));
         }
-        var buttons = Scenes.Wires.Where(w => w.Button != null && w.Button.IsActive() && w.Button.interactable)
+        var buttons = Scenes.Wires.Where(w => Usable(w.Button))
             .Select(w => w.Handler + (w.Argument != null ? " " + w.Argument : string.Empty)).Distinct();
         var others = Engine.LiveObjects().Select(g => g.GetComponent<Button>())
-            .Where(b => b != null && b.IsActive() && b.interactable && !Scenes.Wires.Any(w => w.Button == b))
+            .Where(b => Usable(b) && !Scenes.Wires.Any(w => w.Button == b))
             .Select(b => "\"" + b.GetComponentInChildren<Text>()?.text + "\"");
         Console.WriteLine("  buttons: " + string.Join(", ", buttons.Concat(others)));
         var table = UnityEngine.Object.FindObjectOfType<GameController>();

@@ -40,11 +40,10 @@ public static class Scenes
         }
     }
 
-    private static GameObject Make(string name, GameObject parent = null, bool active = true)
+    private static GameObject Make(string name, GameObject parent = null)
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.parent = parent.transform;
-        go.SetActive(active);
         return go;
     }
 
@@ -107,13 +106,12 @@ public static class Scenes
     }
 
     /// <summary>Wires the button on the object to the controller's handler, as the editor does.</summary>
-    private static Button Bind(GameObject go, MonoBehaviour controller, string handler, string argument = null)
+    private static void Bind(GameObject go, MonoBehaviour controller, string handler, string argument = null)
     {
         var button = go.GetComponent<Button>() ?? go.AddComponent<Button>();
         var wire = new Wire { Button = button, Handler = handler, Argument = argument };
         Wires.Add(wire);
         button.onClick.AddListener(() => Invoke(controller, handler, wire.Argument ?? TypedArgument));
-        return button;
     }
 
     private static void Invoke(MonoBehaviour controller, string handler, string argument)
@@ -133,7 +131,7 @@ public static class Scenes
     }
 
     /// <summary>A plain button for each public handler that no field's button carries.</summary>
-    private static void BindTheRest(MonoBehaviour controller, string tag = null)
+    private static void BindTheRest(MonoBehaviour controller)
     {
         foreach (var m in controller.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {

@@ -48,6 +48,8 @@ namespace UnityEngine
             return string.IsNullOrEmpty(value) ? fallback : value;
         }
 
+        private static string DeviceName { get { return Setting("SCHAFKOPF_BT_NAME", Environment.MachineName); } }
+
         private static void UnitySendMessage(string objectName, string method, string argument)
         {
             Engine.Post(() => GameObject.Find(objectName)?.SendMessage(method, argument));
@@ -67,7 +69,7 @@ namespace UnityEngine
                 case "BTIsAdapterEnabled":
                     return true;
                 case "BTGetName":
-                    return Setting("SCHAFKOPF_BT_NAME", Environment.MachineName);
+                    return DeviceName;
                 case "BTStart":
                     UnitySendMessage(_target, "OnBTEnabled", "1");
                     return null;
@@ -118,11 +120,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Both ends first send their device name; each message is its UTF-8 length and bytes.</summary>
+        /// <summary>Both ends first send their device name; each message is a frame of UTF-8 text.</summary>
         private static void Open(TcpClient link)
         {
             lock (Lock) _link = link;
-            Write(Setting("SCHAFKOPF_BT_NAME", Environment.MachineName));
+            Write(DeviceName);
             new Thread(() =>
             {
                 var reader = new BinaryReader(link.GetStream(), Encoding.UTF8);
@@ -131,7 +133,7 @@ namespace UnityEngine
                 {
                     while (true)
                     {
-                        var text = Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadInt32()));
+                        var text = Encoding.UTF8.GetString(Frames.Read(reader));
                         UnitySendMessage(_target, first ? "OnBTConnected" : "OnBTRead", text);
                         first = false;
                     }
@@ -147,13 +149,7 @@ namespace UnityEngine
         {
             try
             {
-                lock (Lock)
-                {
-                    var bytes = Encoding.UTF8.GetBytes(text);
-                    var stream = _link.GetStream();
-                    stream.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
-                    stream.Write(bytes, 0, bytes.Length);
-                }
+                lock (Lock) Frames.Write(_link.GetStream(), Encoding.UTF8.GetBytes(text));
             }
             catch (Exception ex)
             {

@@ -1,6 +1,6 @@
 // Stand-in for Unity's legacy networking (Network, NetworkView, RPC, NetworkPlayer, the connection
 // messages, MasterServer). It is carried over TCP on 127.0.0.1, so that two programs on this
-// machine play each other. Each message is its length and bytes. An RPC is delivered on the frame
+// machine play each other. Each message is a frame (Frames). An RPC is delivered on the frame
 // loop to the components of the object that holds the NetworkView; it waits while no such
 // component that has had its first Update has the method (a scene still loading), as Unity's
 // message queue does during a level load.
@@ -123,7 +123,7 @@ namespace UnityEngine
                             peer.player = new NetworkPlayer { id = _nextId++, port = ((IPEndPoint)peer.socket.Client.RemoteEndPoint).Port };
                             Peers.Add(peer);
                         }
-                        Write(peer, w => { w.Write('W'); w.Write(peer.player.id); });
+                        Write(peer, Pack(w => { w.Write('W'); w.Write(peer.player.id); }));
                         Incoming.Enqueue(new Message { system = "OnPlayerConnected", argument = peer.player });
                         Read(peer);
                     }
@@ -179,19 +179,18 @@ namespace UnityEngine
 
         public static void DestroyPlayerObjects(NetworkPlayer playerToDestroy) { }
 
-        private static void Write(Peer peer, Action<BinaryWriter> body)
+        private static byte[] Pack(Action<BinaryWriter> body)
         {
             var buffer = new MemoryStream();
             using (var w = new BinaryWriter(buffer, Encoding.UTF8, true)) body(w);
-            var bytes = buffer.ToArray();
+            return buffer.ToArray();
+        }
+
+        private static void Write(Peer peer, byte[] message)
+        {
             try
             {
-                lock (peer.writeLock)
-                {
-                    var stream = peer.socket.GetStream();
-                    stream.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
-                    stream.Write(bytes, 0, bytes.Length);
-                }
+                lock (peer.writeLock) Frames.Write(peer.socket.GetStream(), message);
             }
             catch (Exception) { }
         }
@@ -205,7 +204,7 @@ namespace UnityEngine
                     var reader = new BinaryReader(peer.socket.GetStream(), Encoding.UTF8);
                     while (true)
                     {
-                        var frame = new BinaryReader(new MemoryStream(reader.ReadBytes(reader.ReadInt32())), Encoding.UTF8);
+                        var frame = new BinaryReader(new MemoryStream(Frames.Read(reader)), Encoding.UTF8);
                         var kind = frame.ReadChar();
                         if (kind == 'W')
                         {
@@ -262,18 +261,16 @@ namespace UnityEngine
         {
             List<Peer> peers;
             lock (Peers) peers = Peers.Where(which).ToList();
-            foreach (var peer in peers)
+            var message = Pack(w =>
             {
-                Write(peer, w =>
-                {
-                    w.Write('R');
-                    w.Write(sender.id);
-                    w.Write(relay);
-                    w.Write(method);
-                    w.Write(args.Length);
-                    foreach (var arg in args) WriteArgument(w, arg);
-                });
-            }
+                w.Write('R');
+                w.Write(sender.id);
+                w.Write(relay);
+                w.Write(method);
+                w.Write(args.Length);
+                foreach (var arg in args) WriteArgument(w, arg);
+            });
+            foreach (var peer in peers) Write(peer, message);
         }
 
         internal static void Send(string method, RPCMode mode, object[] args)
@@ -326,6 +323,21 @@ namespace UnityEngine
                 }
             }
             return false;
+        }
+    }
+
+    /// <summary>The stand-ins' loopback links (networking, Bluetooth) send each message as its length and bytes.</summary>
+    internal static class Frames
+    {
+        public static void Write(Stream stream, byte[] message)
+        {
+            stream.Write(BitConverter.GetBytes(message.Length), 0, 4);
+            stream.Write(message, 0, message.Length);
+        }
+
+        public static byte[] Read(BinaryReader reader)
+        {
+            return reader.ReadBytes(reader.ReadInt32());
         }
     }
 

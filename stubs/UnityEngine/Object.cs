@@ -27,17 +27,14 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
+        // The scripts copy and destroy whole game objects only.
         public static Object Instantiate(Object original)
         {
-            if (original is GameObject go) return Engine.Clone(go, null, new Dictionary<object, object>());
-            var component = (Component)original;
-            var map = new Dictionary<object, object>();
-            Engine.Clone(component.gameObject, null, map);
-            return (Object)map[component];
+            return Engine.Clone((GameObject)original, null, new Dictionary<object, object>());
         }
 
-        public static void Destroy(Object obj) { Engine.Destroy(obj); }
-        public static void DestroyObject(Object obj) { Engine.Destroy(obj); }
+        public static void Destroy(Object obj) { Engine.Destroy((GameObject)obj); }
+        public static void DestroyObject(Object obj) { Engine.Destroy((GameObject)obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -59,8 +56,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool keepOnLoad;
         internal bool isAsset;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

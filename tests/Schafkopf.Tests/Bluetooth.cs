@@ -12,8 +12,7 @@ public class Bluetooth
     {
         Environment.SetEnvironmentVariable("SCHAFKOPF_BT_NAME", "Anna-Phone");
         Environment.SetEnvironmentVariable("SCHAFKOPF_BT_PORT", "47011");
-        PlayerPrefs.FilePath = null;
-        PlayerPrefs.SetString("PlayerName", "Anna");
+        Table.NewDevice("Anna");
         Table.Load(4, freshPrefs: false);
         var lobby = UnityEngine.Object.FindObjectOfType<BTController>();
         try

@@ -10,8 +10,7 @@ public class Lan
     [Fact]
     public void TwoDevicesJoinPlayTheSameDealTalkAndLeave()
     {
-        PlayerPrefs.FilePath = null;
-        PlayerPrefs.SetString("PlayerName", "Anna");
+        Table.NewDevice("Anna");
         Table.Load(5, freshPrefs: false);
         var lobby = Object.FindObjectOfType<LANController>();
         Assert.Equal("127.0.0.", lobby.ipTextHost.text);
@@ -49,8 +48,7 @@ public class Lan
     [Fact]
     public void TheLobbyListsEachPlayerOnceLeavesOutItsOwnNameAndStartsAtTheChosenCount()
     {
-        PlayerPrefs.FilePath = null;
-        PlayerPrefs.SetString("PlayerName", "Anna");
+        Table.NewDevice("Anna");
         Table.Load(5, freshPrefs: false);
         var lobby = Object.FindObjectOfType<LANController>();
         Table.Do("click StartServer 2");

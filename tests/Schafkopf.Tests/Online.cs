@@ -31,8 +31,7 @@ public class Online : IDisposable
     [Fact]
     public void AHostedGameIsListedInTheOtherLobbyAndJoined()
     {
-        PlayerPrefs.FilePath = null;
-        PlayerPrefs.SetString("PlayerName", "Bert");
+        Table.NewDevice("Bert");
         using (var anna = new Peer(3, "Anna", "SCHAFKOPF_MASTERSERVER=" + _registry))
         {
             anna.Type("toggle toggleGeier on", "click StartServer 1");

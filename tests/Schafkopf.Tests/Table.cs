@@ -7,17 +7,24 @@ public static class Table
 {
     // A deal in seat order left, top, right, human (PlaySingle.MakeHands deals round-robin):
     // the computers hold little, the human a Rufspiel with the Schellen called.
-    private static readonly string[][] Hands =
+    private static readonly string[] Hands =
     {
-        new[] { "go", "ea", "ez", "ek", "e9", "e8", "e7", "ga" },
-        new[] { "so", "eu", "hk", "gz", "gk", "g9", "g8", "g7" },
-        new[] { "su", "h8", "h7", "sa", "sz", "sk", "s9", "s8" },
-        new[] { "eo", "ho", "gu", "hu", "ha", "hz", "h9", "s7" }
+        "go ea ez ek e9 e8 e7 ga",
+        "so eu hk gz gk g9 g8 g7",
+        "su h8 h7 sa sz sk s9 s8",
+        "eo ho gu hu ha hz h9 s7"
     };
 
     public static GameBase Game { get { return GameBase.CreatedGame; } }
     public static IPlay Play { get { return Game.CurPlay; } }
     public static IPlayer Human { get { return Game.Players.First(p => p.RealPlayer); } }
+
+    /// <summary>A fresh device (empty prefs in memory) whose player has the given name.</summary>
+    public static void NewDevice(string playerName)
+    {
+        PlayerPrefs.FilePath = null;
+        PlayerPrefs.SetString("PlayerName", playerName);
+    }
 
     /// <summary>Loads a scene in a fresh engine with empty prefs (the first run's values stay when given).</summary>
     public static void Load(int scene, bool freshPrefs = true)
@@ -38,16 +45,9 @@ public static class Table
         Load(1, freshPrefs);
         if (fixedDeal)
         {
-            var cards = Enumerable.Range(0, 32).Select(i => Card(Hands[(i % 4 + 3 - strongSeat) % 4][i / 4])).ToArray();
-            ((PlaySingle)Play).MakeHands(cards);
+            var hands = Enumerable.Range(0, 4).Select(seat => Hands[(seat + 3 - strongSeat) % 4]).ToArray();
+            ((PlaySingle)Play).MakeHands(RulesDeal.RoundRobin(hands));
         }
-    }
-
-    public static ICard Card(string name)
-    {
-        var colors = new[] { eCardColor.Eichel, eCardColor.Grün, eCardColor.Herz, eCardColor.Schellen };
-        var types = new[] { eCardType.Ass, eCardType.Zehner, eCardType.König, eCardType.Ober, eCardType.Unter, eCardType.Neuner, eCardType.Achter, eCardType.Siebener };
-        return Assets.scripts.bl.core.Card.GetCard(types["azkou987".IndexOf(name[1])], colors["eghs".IndexOf(name[0])]);
     }
 
     public static string Name(ICard card)

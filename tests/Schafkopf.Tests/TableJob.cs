@@ -8,8 +8,7 @@ public class TableJob
     [Fact]
     public void DealsArePlayedToThePlayEndTheBalanceIsStoredAndAReplayCountsNothing()
     {
-        PlayerPrefs.FilePath = null;
-        PlayerPrefs.SetString("PlayerName", "Anna");
+        Table.NewDevice("Anna");
         Table.Start(fixedDeal: true, freshPrefs: false);
         var table = Object.FindObjectOfType<GameController>();
         Assert.Equal("Anna", table.textPlayerBottom.text);
