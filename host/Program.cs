@@ -1,5 +1,5 @@
 // The host program: does Unity's part of loading a scene and running its frames, and passes on a
-// user's typed lines as input. Usage: host [scene] [--prefs FILE]
+// user's typed lines as input. Usage: host [--prefs FILE]; the program always opens the start menu.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,11 +11,20 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        var scene = 0;
+        return Run(0, args);
+    }
+
+    /// <summary>Loads the scene and runs its frames on the user's typed lines until the game quits.</summary>
+    public static int Run(int scene, string[] args)
+    {
         for (var i = 0; i < args.Length; i++)
         {
             if (args[i] == "--prefs") PlayerPrefs.FilePath = args[++i];
-            else scene = int.Parse(args[i]);
+            else
+            {
+                Console.Error.WriteLine("unknown argument " + args[i] + "; usage: host [--prefs FILE]");
+                return 1;
+            }
         }
         Engine.SceneLoader = Scenes.Build;
         Engine.LoadScene(scene);

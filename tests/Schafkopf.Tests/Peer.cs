@@ -7,8 +7,8 @@ using System.Threading;
 using UnityEngine;
 
 /// <summary>
-/// A second device: the host program in its own process, with its own prefs file, fed typed lines.
-/// The test process is the other device.
+/// A second device: the host program, opened at a scene by the launcher tests/Try, in its own
+/// process, with its own prefs file, fed typed lines. The test process is the other device.
 /// </summary>
 public sealed class Peer : IDisposable
 {
@@ -22,7 +22,7 @@ public sealed class Peer : IDisposable
     public Peer(int scene, string playerName, params string[] settings)
     {
         File.WriteAllText(_prefs, "s\tPlayerName\t" + playerName + "\n");
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "host.dll") + " " + scene)
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "try.dll") + " " + scene)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
