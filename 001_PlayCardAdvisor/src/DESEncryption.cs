@@ -13,7 +13,8 @@ public class DESEncryption : IEncryption
         using (DES des = CreateDes(password))
         {
             byte[] plainBytes = Encoding.UTF8.GetBytes(plainText);
-            return Convert.ToBase64String(des.EncryptCbc(plainBytes, des.IV));
+            byte[] cipherBytes = des.CreateEncryptor().TransformFinalBlock(plainBytes, 0, plainBytes.Length);
+            return Convert.ToBase64String(cipherBytes);
         }
     }
 
@@ -24,7 +25,8 @@ public class DESEncryption : IEncryption
         {
             using (DES des = CreateDes(password))
             {
-                byte[] plainBytes = des.DecryptCbc(Convert.FromBase64String(cipherText), des.IV);
+                byte[] cipherBytes = Convert.FromBase64String(cipherText);
+                byte[] plainBytes = des.CreateDecryptor().TransformFinalBlock(cipherBytes, 0, cipherBytes.Length);
                 plainText = new UTF8Encoding(false, true).GetString(plainBytes);
                 return true;
             }
@@ -45,10 +47,15 @@ public class DESEncryption : IEncryption
 
     private static DES CreateDes(string password)
     {
-        byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(password));
+        MD5 md5 = MD5.Create();
+        byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(password));
+        byte[] key = new byte[8];
+        byte[] iv = new byte[8];
+        Array.Copy(hash, 0, key, 0, 8);
+        Array.Copy(hash, 8, iv, 0, 8);
         DES des = DES.Create();
-        des.Key = hash[..8];
-        des.IV = hash[8..];
+        des.Key = key;
+        des.IV = iv;
         return des;
     }
 }

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Bets come from the user interface; here only a repeated Weiter is placed again.
 /// </summary>

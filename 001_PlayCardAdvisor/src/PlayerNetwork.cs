@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Seat controlled remotely: it bids and plays nothing locally.
 /// </summary>

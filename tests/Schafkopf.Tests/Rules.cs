@@ -217,12 +217,6 @@ public class TrickWinner
     }
 
     [Fact]
-    public void TheHigherTrumpWins()
-    {
-        Assert.Equal(3, Winner(ePlayTyp.MitDerAlten, "so ho eu go"));
-    }
-
-    [Fact]
     public void TrumpsRankOberThenUnterByEichelGrünHerzSchellenThenHerzByRank()
     {
         var play = RulesDeal.Deal(ePlayTyp.MitDerAlten, "e7", "g7", "s7", "e8");

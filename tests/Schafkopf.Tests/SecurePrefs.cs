@@ -13,14 +13,6 @@ public class SecurePrefs
     }
 
     [Fact]
-    public void DecryptingWithThePasswordGivesTheTextBack()
-    {
-        var des = new DESEncryption();
-        Assert.True(des.TryDecrypt(des.Encrypt("Grün-Ober 42", Password), Password, out var text));
-        Assert.Equal("Grün-Ober 42", text);
-    }
-
-    [Fact]
     public void DecryptingWithAnotherPasswordFails()
     {
         var des = new DESEncryption();

@@ -1,6 +1,5 @@
 namespace PlayCardAdvisor
 {
-
 	/// <summary>
 	/// Fallback Wenz rule with the lowest weight and no extra game types. It logs and returns the
 	/// base result unchanged.
