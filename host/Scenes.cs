@@ -223,7 +223,9 @@ public static class Scenes
             table.TableSlotsStich[i].transform.position = tablePlaces[i] * 4f;
         }
 
-        Under(table, "BetArea", "ButtonPlay", "ButtonSkip", "ButtonPasse", "BetAreaPlay", "BetFirstPlayer", "BetHighestBetter");
+        Under(table, "BetArea", "ButtonPlay", "ButtonSkip", "ButtonPasse", "BetAreaPlay", "BetFirstPlayer", "BetHighestBetter",
+            "ButtonRufspiel", "ButtonEichel", "ButtonGrün", "ButtonHerz", "ButtonSchelln", "ButtonWenz", "ButtonSolo", "ButtonGeier",
+            "ButtonDeutscherWenz", "toggleDu");
         Under(table, "ButtonSkip", "ButtonWeiter");
         Under(table, "letteringLeft", "letteringTextLeft");
         Under(table, "letteringTop", "letteringTextTop");

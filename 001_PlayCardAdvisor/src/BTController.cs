@@ -139,6 +139,8 @@ public class BTController : MonoBehaviour
             errortext.gameObject.SetActive(true);
             errortext.text = error;
         }
+        else
+            FindObjectOfType<GameController>().OnBTFailure(error);
     }
 
     public void OnBTInformation(string error)
@@ -150,6 +152,8 @@ public class BTController : MonoBehaviour
             errortext.gameObject.SetActive(true);
             errortext.text = error;
         }
+        else
+            FindObjectOfType<GameController>().OnBTInformation(error);
     }
 
     /// <summary>

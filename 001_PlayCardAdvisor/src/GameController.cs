@@ -1507,10 +1507,10 @@ public class GameController : MonoBehaviour
                     cardController.transform.rotation = handSlots.slots[2 + i].transform.rotation;
                     cardController.gameObject.SetActive(true);
                 }
-
-                buttonKnocking.GetComponent<Image>().sprite = buttonsDouble[0];
-                buttonKnocking.gameObject.SetActive(true);
             }
+
+            buttonKnocking.GetComponent<Image>().sprite = buttonsDouble[0];
+            buttonKnocking.gameObject.SetActive(true);
 
             var waited = 0.0f;
             foreach (var player in play.GetPlayers())

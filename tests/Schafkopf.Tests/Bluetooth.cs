@@ -40,6 +40,11 @@ public class Bluetooth
                 var dealt = Table.Play.GetHandForPlayer(bertAtTable).GetCards().Select(Table.Name);
                 Assert.Equal(dealt.OrderBy(c => c), bert.Line("  your hand: ").Split(' ').OrderBy(c => c));
             }
+
+            // Bert has left: the lost link shows at the table.
+            var table = UnityEngine.Object.FindObjectOfType<GameController>();
+            Assert.True(Peer.Until(() => table.NetworkArea.activeSelf));
+            Assert.Equal("connection lost", table.NetworkAreaInfoText.text);
         }
         finally
         {

@@ -16,6 +16,9 @@ public class Doubling
         Table.Do("click OnButtonKnocking");
         Assert.True(table.gameObjectDoubledBotton.activeSelf);
         Assert.Equal(2 * knocked, Table.Game.PlayMultiplier);
+        // The knock button shows once a deal: it stays away until the bidding starts.
+        Assert.True(Peer.Until(() => table.buttonKnocking.IsActive() || table.BetArea.activeInHierarchy, 30));
+        Assert.False(table.buttonKnocking.IsActive());
 
         Table.WaitForBet();
         Table.Do("click OnBetSkip");

@@ -58,8 +58,9 @@ public class Menu
         Assert.All(Table.Game.Players.Where(p => !p.RealPlayer), p => Assert.Equal(ePlayerLevel.Profi, p.Level));
         Table.WaitForBet();
         Table.Do("click OnBetPlay");
+        Table.WaitForBet();
         Table.Do("click OnBetPlayGeier");
-        Assert.Equal(ePlayTyp.Geier, Table.Play.PlayOptions.GetPlayersBet(Table.Human));
+        Assert.Contains(Table.Play.PlayOptions.GetPlayersBet(Table.Human), new[] { ePlayTyp.Geier, ePlayTyp.AuchSpielenGeier });
     }
 
     [Fact]

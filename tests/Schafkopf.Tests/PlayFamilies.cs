@@ -32,6 +32,7 @@ public class PlayFamilies
         Table.Start(fixedDeal: true);
         Table.WaitForBet();
         Table.Do("click OnBetPlay");
+        Table.WaitForBet();
         Table.Do("click OnBetPlayWenz");
         Table.Do("toggle toggleDu on");
         Table.Do("click OnBetPlayWenz");
@@ -40,6 +41,23 @@ public class PlayFamilies
         Table.Do("click OnBetPlayDeutscherWenz");
 
         Assert.Equal(ePlayTyp.DeutscherWenzDu, Table.Play.PlayOptions.GetPlayersBet(Table.Human));
+    }
+
+    [Fact]
+    public void ASecondPressOnAColourAfterTheGameIsNamedChangesNothing()
+    {
+        Table.Start(fixedDeal: true);
+        Table.WaitForBet();
+        Table.Do("click OnBetPlay");
+        Table.WaitForBet();
+        Table.Do("click OnBetPlaySolo");
+        Table.Do("click OnBetPlayFarbe 2");
+        Assert.Equal(ePlayTyp.HerzSolo, Table.Play.PlayOptions.GetPlayersBet(Table.Human));
+
+        Table.Do("click OnBetPlayFarbe 2");
+
+        Assert.Equal(ePlayTyp.HerzSolo, Table.Play.PlayOptions.GetPlayersBet(Table.Human));
+        Assert.Equal(0, Table.Money());
     }
 
     [Fact]
