@@ -1117,7 +1117,7 @@ public class GameController : MonoBehaviour
 
                 go.transform.parent = sideBarSlot.transform;
                 go.transform.position = sideBarSlot.transform.position;
-                go.transform.localRotation = new Quaternion(0f, 0f, 90f, 0f);
+                go.transform.localRotation = Quaternion.Euler(0f, 0f, 90f);
 
                 go.GetComponent<CardController>().ShrinkCard();
 
@@ -2230,13 +2230,14 @@ public class GameController : MonoBehaviour
             {
                 if (!Application.isMobilePlatform)
                 {
-                    path = path.Replace('/', '\\');
+                    path = path.Replace('/', System.IO.Path.DirectorySeparatorChar);
                 }
                 path = "file://" + path;
             }
 
             var www = new WWW(path);
             yield return www;
+            if (!string.IsNullOrEmpty(www.error)) yield break;
             if ((IsClient() || IsServer()) && !GameUserInfo.isBTClient && !GameUserInfo.isBTServer)
                 SendToClient("RPC_Picture", RPCMode.Others, _humanPlayer.Name, www.texture.width.ToString(), www.texture.height.ToString(), www.texture.EncodeToJPG());
 

@@ -133,7 +133,7 @@ public class PlayAdvisorIntermediateGeier : PlayAdvisorBeginnerGeier
                     }
                 }
                 //nicht zu viele Asse
-                if (hand.GetCards().Count(c => c.Cardtype == eCardType.Ass) != 3)
+                if (hand.GetCards().Count(c => c.Cardtype == eCardType.Ass) < 3)
                 {
                     //hat 2 Farben frei
                     bool asseEichel = hand.GetCards().Any(c => (c.Color == eCardColor.Eichel) && (c.Cardtype != eCardType.Ober));

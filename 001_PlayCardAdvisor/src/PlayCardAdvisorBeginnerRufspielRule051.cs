@@ -27,7 +27,7 @@ public class PlayCardAdvisorBeginnerRufspielRule051 : PlayCardAdvisorBase
         {
             if (IsPlayerSelf() == false)
             {
-                if (IsFirst() == false)
+                if (IsFirst() == false && IsLast() == false)
                 {
                     if (IsPlayerPlayed())
                     {

@@ -30,7 +30,7 @@ public class PlayCardAdvisorBeginnerWenzRule011 : PlayCardAdvisorBase
             {
                 var color = lastRound.FirstCard.Color;
                 //Spieler hat Ass und 10 gesehen
-                if (lastRound.PlayedCards.Count(c => c.CardValue >= 10) == 2)
+                if (lastRound.PlayedCards.Count(c => c.CardValue >= 10 && c.Color == color) == 2)
                 {
                     // Leads the lowest-ranked non-trump card of any other colour; null if only
                     // that colour remains.

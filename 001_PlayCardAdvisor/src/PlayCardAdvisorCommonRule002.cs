@@ -33,11 +33,11 @@ public class PlayCardAdvisorCommonRule002 : PlayCardAdvisorBase
                 && GetHigherPlayableCards().Any())
             {
                 // Takes the last higher trump worth at least 4 points, otherwise the first higher
-                // trump.
+                // trump, otherwise a higher card of the led colour.
                 card = GetHigherPlayableTrumpCards().LastOrDefault(c => c.CardValue >= 4);
                 if (card == null)
                 {
-                    card = GetHigherPlayableTrumpCards().FirstOrDefault();
+                    card = GetHigherPlayableTrumpCards().FirstOrDefault() ?? GetHigherPlayableCards().FirstOrDefault();
                 }
             }
         }

@@ -88,12 +88,13 @@ public class PlaySingle : PlayBase
 		}
 
 		int j = 0;
-		// When the card count is not a multiple of the player count, the inner loop runs past the
-		// end and throws IndexOutOfRangeException.
+		// When the card count is not a multiple of the player count, the last round stops at the
+		// last card.
 		while (j < cards.Length)
 		{
 			foreach (var player in this._game.Players)
 			{
+				if (j == cards.Length) break;
 				var hand = this._PlayersHand[player];
 				var lastHand = PlayBase._PlayersHandLastPlay[player];
 				hand.AddCard(cards[j]);

@@ -170,11 +170,11 @@ public class StartController : MonoBehaviour
         if (!string.IsNullOrEmpty(path))
         {
             // A stored path without a scheme becomes a local file URL; off mobile the slashes are
-            // turned into backslashes first.
+            // turned into the platform's path separator first.
             if (!path.StartsWith("file://"))
             {
                 if(!Application.isMobilePlatform)
-                    path = path.Replace('/', '\\');
+                    path = path.Replace('/', System.IO.Path.DirectorySeparatorChar);
 
                 path = "file://" + path ;
             }
@@ -182,6 +182,7 @@ public class StartController : MonoBehaviour
             WWW wwwProfilePic = new WWW(path);
 
             yield return wwwProfilePic;
+            if (!string.IsNullOrEmpty(wwwProfilePic.error)) yield break;
             // The sprite spans the whole loaded texture, is anchored at its lower left corner and
             // uses 100 pixels per unit.
             Sprite sprite = Sprite.Create(wwwProfilePic.texture, new Rect(0, 0, wwwProfilePic.texture.width, wwwProfilePic.texture.height), new Vector2(0, 0), 100.0f);

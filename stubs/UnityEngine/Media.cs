@@ -152,8 +152,7 @@ namespace UnityEngine
         {
             if (url.StartsWith("file://"))
             {
-                // Off mobile the scripts write the path with backslashes.
-                var path = url.Substring("file://".Length).Replace('\\', '/');
+                var path = url.Substring("file://".Length);
                 try { _bytes = File.ReadAllBytes(path); }
                 catch (Exception ex) { error = ex.Message; }
                 _request = Task.CompletedTask;

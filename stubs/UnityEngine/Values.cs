@@ -79,6 +79,12 @@ namespace UnityEngine
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
         }
 
+        /// <summary>As Unity: about z, then x, then y, in degrees.</summary>
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, new Vector3(0f, 1f, 0f)) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, new Vector3(0f, 0f, 1f));
+        }
+
         public static float Angle(Quaternion a, Quaternion b)
         {
             var dot = Math.Min(Math.Abs(Dot(a, b)), 1f);

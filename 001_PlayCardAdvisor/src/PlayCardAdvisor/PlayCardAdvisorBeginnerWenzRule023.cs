@@ -42,9 +42,9 @@ namespace PlayCardAdvisor
 						if (this.GetTrump() == 0) /* 2. Rule : GetPlayCard -> habe keinen Trumpf*/
 						{
 							// A null result also fails this test, because a nullable compared with
-							// false is false. The rule fires only when the winning card is known
-							// not to be the highest trump.
-							if (IsHighestTrumpCard(round.HighestCard) == false) /* 2. Rule : GetPlayCard -> ist nicht höchste Trumpf */
+							// true is false. The rule fires only when the winning card is known
+							// to be the highest trump.
+							if (IsHighestTrumpCard(round.HighestCard) == true) /* 2. Rule : GetPlayCard -> ist höchste Trumpf */
 							{
 								// Null when no non-schmier card is left.
 								ret = GetNonSchmier().FirstOrDefault();

@@ -19,10 +19,9 @@ namespace Assets.scripts.bl.core
         }
 
         /// <summary>
-        /// Seeded once per process from the current UTC ticks and second. For example, a second
-        /// value of 0 always gives seed 0, and the product can overflow to a negative seed.
+        /// Seeded once per process from the current UTC ticks.
         /// </summary>
-        private static readonly System.Random Random = new System.Random((int)(DateTime.UtcNow.Ticks % int.MaxValue) * DateTime.UtcNow.Second % int.MaxValue);
+        private static readonly System.Random Random = new System.Random((int)(DateTime.UtcNow.Ticks % int.MaxValue));
 
         public static int GetRandom(int min,int max)
         {
