@@ -145,14 +145,9 @@ public static class Scenes
 
     private static void StartMenu()
     {
-        var menu = Make("StartController").AddComponent<StartController>();
-        Fill(menu, new Dictionary<string, int>());
-        Under(menu, "panelDemoVersionInvalid", "textInvalid", "textInvalidConnect", "textInvalidCreatedate", "textInvalidInternalId");
-        Hide(menu, "panelDemoVersionInvalid");
-        Label(menu.buttonPicture.gameObject, "Bild");
-        Bind(menu.buttonPicture.gameObject, menu, "OnButtonPicture");
         // The buttons that open another scene carry the tag the demo check switches; their captions
-        // follow the language.
+        // follow the language. They come first, so that a caption's Start reads the stored or the
+        // system language before StartController.Start writes its texts in it.
         var captions = new[]
         {
             new[] { "OnButtonStartGame", "Spiel starten", "Start game", "Spuin" },
@@ -161,16 +156,24 @@ public static class Scenes
             new[] { "OnButtonStartGameLocal", "Im WLAN spielen", "Play in the LAN", "Im WLAN spuin" },
             new[] { "OnButtonOptions", "Einstellungen", "Options", "Eistellunga" }
         };
+        var buttons = new List<GameObject>();
         foreach (var c in captions)
         {
             var go = Make(c[0]);
             go.tag = "Buttons";
-            Bind(go, menu, c[0]);
             var label = Label(go, c[1]);
             var translation = label.gameObject.AddComponent<language>();
             translation.en = c[2];
             translation.bay = c[3];
+            buttons.Add(go);
         }
+        var menu = Make("StartController").AddComponent<StartController>();
+        Fill(menu, new Dictionary<string, int>());
+        Under(menu, "panelDemoVersionInvalid", "textInvalid", "textInvalidConnect", "textInvalidCreatedate", "textInvalidInternalId");
+        Hide(menu, "panelDemoVersionInvalid");
+        Label(menu.buttonPicture.gameObject, "Bild");
+        Bind(menu.buttonPicture.gameObject, menu, "OnButtonPicture");
+        foreach (var go in buttons) Bind(go, menu, go.name);
         BindTheRest(menu);
     }
 

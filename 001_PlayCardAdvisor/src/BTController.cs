@@ -39,7 +39,11 @@ public class BTController : MonoBehaviour
     void Start()
     {
         // Kept across scene loads so Bluetooth callbacks still reach this object after the game
-        // scene is loaded.
+        // scene is loaded. One kept from an earlier visit has lost its scene's controls, so this
+        // one takes its place.
+        foreach (BTController other in FindObjectsOfType<BTController>())
+            if (other != this)
+                Destroy(other.gameObject);
         DontDestroyOnLoad(this);
         InitializeUiControls();
         _networkPlayers.Clear();
@@ -67,7 +71,7 @@ public class BTController : MonoBehaviour
 
             try
             {
-                AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+                using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
                 using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
                     // The string must match this GameObject's name, because the activity sends its
@@ -104,7 +108,7 @@ public class BTController : MonoBehaviour
         {
             string name;
 
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 name = jo.Call<string>("BTGetName");
@@ -118,7 +122,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStart");
@@ -185,7 +189,7 @@ public class BTController : MonoBehaviour
             GameUserInfo.NetworkPlayers.Add(arr[1], new GameUserInfo.Playeridname { Id = arr[1], Name = arr[1] });
 
             // Only the host starts the game, and only when the count equals AnzahlNeededClients
-            // exactly; with the field's value of 1, the first client to join triggers the start.
+            // exactly, the number of clients that its server was started for.
             if (GameUserInfo.isBTServer && GameUserInfo.NetworkPlayers.Count == AnzahlNeededClients)
                 BtWrite("StartNetworkGame");
         }
@@ -216,7 +220,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStop");
@@ -262,14 +266,15 @@ public class BTController : MonoBehaviour
     }
 
     /// <summary>
-    /// anzahlSpieler is passed on as text; the rule toggles are saved so the host's own game uses
-    /// the same options it sends to clients.
+    /// anzahlSpieler, the number of clients that start the game, is passed on as text; the rule
+    /// toggles are saved so the host's own game uses the same options it sends to clients.
     /// </summary>
     public void OnButtonStartBTServer(int anzahlSpieler)
     {
+        AnzahlNeededClients = anzahlSpieler;
         try
         {
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStartServer", anzahlSpieler.ToString());
@@ -296,7 +301,7 @@ public class BTController : MonoBehaviour
         try
         {
             string list;
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 list = jo.Call<string>("BTGetBondedDevices");
@@ -336,7 +341,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTWrite", text);
@@ -382,7 +387,7 @@ public class BTController : MonoBehaviour
 
         try
         {
-            AndroidJavaClass ajc = new AndroidJavaClass(AppLocator);
+            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTJoinServer", arr[1]);

@@ -102,6 +102,13 @@ public class LANController : MonoBehaviour {
 
         Network.RemoveRPCs(player);
         Network.DestroyPlayerObjects(player);
+        // The departed player no longer counts towards the start, and may join again.
+        foreach (var p in new List<Playeridname>(_networkPlayers.Values)) {
+            if (p.NetworkId == player) {
+                _networkPlayers.Remove(p.Id);
+                GameUserInfo.NetworkPlayers.Remove(p.Id);
+            }
+        }
 
         textNetworkInfo.text = "Folgender Spiele hat das Spiel verlassen: " + player;
     }

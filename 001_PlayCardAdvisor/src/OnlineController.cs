@@ -119,6 +119,13 @@ public class OnlineController : MonoBehaviour {
 
         Network.RemoveRPCs(player);
         Network.DestroyPlayerObjects(player);
+        // The departed player no longer counts towards the start, and may join again.
+        foreach (var p in new List<playeridname>(networkPlayers.Values)) {
+            if (p.networkId == player) {
+                networkPlayers.Remove(p.id);
+                GameUserInfo.NetworkPlayers.Remove(p.id);
+            }
+        }
 
         textNetworkInfo.text = "OnPlayerDisconnected: " + player;
         textNetworkInfo.gameObject.SetActive(true);

@@ -312,6 +312,7 @@ public static class PlayTypeHelper
             // each other.
             case ePlayTyp.Solo:
                 if (typ1 == ePlayTyp.Sie ||
+                    typ1 == ePlayTyp.SoloDu ||
                     typ1 == ePlayTyp.WenzDu ||
                     typ1 == ePlayTyp.GeierDu)
                 {

@@ -22,10 +22,9 @@ public class language : MonoBehaviour
     }
 
     /// <summary>
-    /// The starting value is German, so Start only reads the system language and the stored setting
-    /// if this value is Unknown.
+    /// Unknown until the first label's Start reads the system language and the stored setting.
     /// </summary>
-    static SystemLanguage _currentLanguage = SystemLanguage.German;
+    static SystemLanguage _currentLanguage = SystemLanguage.Unknown;
 
     /// <summary>
     /// Static, so one switch reaches every live label. Each instance subscribes in Start and must

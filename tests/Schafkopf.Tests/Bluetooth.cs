@@ -69,5 +69,12 @@ public class Bluetooth
         Engine.Frame();
         Assert.Equal(1, Engine.LoadedScene);
         Assert.Same(lobby, UnityEngine.Object.FindObjectOfType<BTController>());
+
+        // Back to the menu and into Bluetooth again: only the new scene's controller runs.
+        Table.Do("click OnEndGame");
+        Engine.Frame();
+        Engine.LoadScene(4);
+        Engine.Frame();
+        Assert.NotSame(lobby, UnityEngine.Object.FindObjectsOfType<BTController>().Single());
     }
 }

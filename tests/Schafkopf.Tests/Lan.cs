@@ -62,7 +62,13 @@ public class Lan
             Engine.Run(0.2f);
             Assert.Equal(5, Engine.LoadedScene);
 
+            // Bert leaves: he no longer counts, and may join again.
+            lobby.OnPlayerDisconnected(new NetworkPlayer());
             addClient.Invoke(lobby, new object[] { "c", "Cora", new NetworkMessageInfo() });
+            Engine.Run(0.2f);
+            Assert.Equal(5, Engine.LoadedScene);
+
+            addClient.Invoke(lobby, new object[] { "b", "Bert", new NetworkMessageInfo() });
             Engine.Run(0.2f);
             Assert.Equal(1, Engine.LoadedScene);
         }

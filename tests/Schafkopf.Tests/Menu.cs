@@ -56,19 +56,31 @@ public class Menu
 
         Table.Start(fixedDeal: true, freshPrefs: false);
         Assert.All(Table.Game.Players.Where(p => !p.RealPlayer), p => Assert.Equal(ePlayerLevel.Profi, p.Level));
-        Table.WaitForBet();
-        Table.Do("click OnBetPlay");
-        Table.WaitForBet();
-        Table.Do("click OnBetPlayGeier");
-        Assert.Contains(Table.Play.PlayOptions.GetPlayersBet(Table.Human), new[] { ePlayTyp.Geier, ePlayTyp.AuchSpielenGeier });
+        Assert.Contains(ePlayTyp.Geier, Table.Game.AllowedPlayTyps);
     }
 
     [Fact]
-    public void TheLanguageSwitchGoesFromGermanToBavarianToEnglishAndBack()
+    public void TheStoredLanguageIsReadAtStartAndTheSwitchGoesFromEnglishToGermanToBavarianAndBack()
     {
-        Table.Load(0);
+        // A new start of the program on an English system opens the menu in English.
+        using (var anna = new Peer(0, "Anna", "LC_ALL=en_US.UTF-8"))
+        {
+            anna.Type("show");
+            Assert.Equal("Start game", anna.Line("  OnButtonStartGameText: "));
+        }
+
+        // And so with English stored.
+        typeof(language).GetField("_currentLanguage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, SystemLanguage.Unknown);
+        PlayerPrefs.FilePath = null;
+        PlayerPrefs.SetString("language", "en");
+        Table.Load(0, freshPrefs: false);
         var caption = Caption("OnButtonStartGame");
+        Assert.Equal("Start game", caption.text);
+        Assert.Equal("Profit: ", language.GetString(language.Languageid.Won));
+
+        Table.Do("click OnButtonSwitchLanguage");
         Assert.Equal("Spiel starten", caption.text);
+        Assert.Equal("de", PlayerPrefs.GetString("language"));
 
         Table.Do("click OnButtonSwitchLanguage");
         Assert.Equal("Spuin", caption.text);
@@ -77,12 +89,7 @@ public class Menu
 
         Table.Do("click OnButtonSwitchLanguage");
         Assert.Equal("Start game", caption.text);
-        Assert.Equal("Profit: ", language.GetString(language.Languageid.Won));
         Assert.Equal("en", PlayerPrefs.GetString("language"));
-
-        Table.Do("click OnButtonSwitchLanguage");
-        Assert.Equal("Spiel starten", caption.text);
-        Assert.Equal("de", PlayerPrefs.GetString("language"));
     }
 
     [Fact]

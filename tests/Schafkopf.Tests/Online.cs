@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Assets.BL;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -52,6 +54,30 @@ public class Online : IDisposable
             Assert.True(Peer.Until(() => Table.Game != null && Table.Game.Players.Count == 4));
             Assert.Equal("Anna", Table.Game.Players.Single(p => p.Position == eTablePosition.top).Name);
             Assert.Empty(Directory.GetFiles(Path.Combine(_registry, "Schafkopf")));
+        }
+    }
+
+    [Fact]
+    public void AClientThatLeftTheLobbyNoLongerCountsTowardsTheStart()
+    {
+        Table.NewDevice("Anna");
+        Table.Load(3, freshPrefs: false);
+        var lobby = UnityEngine.Object.FindObjectOfType<OnlineController>();
+        Table.Do("click StartServer 2");
+        var addClient = typeof(OnlineController).GetMethod("RPC_AddClient", BindingFlags.NonPublic | BindingFlags.Instance);
+        try
+        {
+            addClient.Invoke(lobby, new object[] { "b", "Bert", new NetworkMessageInfo() });
+            lobby.OnPlayerDisconnected(new NetworkPlayer());
+            addClient.Invoke(lobby, new object[] { "c", "Cora", new NetworkMessageInfo() });
+            Engine.Run(0.2f);
+            Assert.Equal(3, Engine.LoadedScene);
+            Assert.Equal("Cora", GameUserInfo.NetworkPlayers.Single().Value.Name);
+        }
+        finally
+        {
+            Network.Disconnect();
+            MasterServer.UnregisterHost();
         }
     }
 

@@ -236,3 +236,15 @@ public class TrickWinner
         Assert.Equal(3, Winner(ePlayTyp.Wenz, "ea su eo eu"));
     }
 }
+
+/// <summary>Which bid ranks highest (PlayOptions.HighestBetPlayer, through PlayTypeHelper.Greater).</summary>
+public class Bidding
+{
+    [Fact]
+    public void ASoloDuOutranksASolo()
+    {
+        var play = RulesDeal.Deal(ePlayTyp.Solo, "e7", "g7", "s7", "e8");
+        play.PlayOptions.PlaceBet(play.Seat(1), ePlayTyp.SoloDu);
+        Assert.Same(play.Seat(1), play.PlayOptions.HighestBetPlayer);
+    }
+}

@@ -31,6 +31,7 @@ public static class Table
     {
         Engine.Reset();
         if (freshPrefs) PlayerPrefs.FilePath = null;
+        Try.ReadLanguage();
         Engine.SceneLoader = Scenes.Build;
         Engine.LoadScene(scene);
         Engine.Frame();
