@@ -1980,6 +1980,11 @@ public class GameController : MonoBehaviour
         {
             Network.Disconnect();
         }
+        // As Escape does: the Bluetooth link stops and the next table is not a Bluetooth game.
+        if (GameUserInfo.isBTClient || GameUserInfo.isBTServer)
+        {
+            FindObjectOfType<BTController>().OnButtonBack();
+        }
 
         Application.LoadLevel(0);
     }

@@ -45,6 +45,10 @@ public class Bluetooth
             var table = UnityEngine.Object.FindObjectOfType<GameController>();
             Assert.True(Peer.Until(() => table.NetworkArea.activeSelf));
             Assert.Equal("connection lost", table.NetworkAreaInfoText.text);
+
+            // Leaving the table ends the Bluetooth role, so the next table is a game of its own.
+            Table.Do("click OnEndGame");
+            Assert.False(GameUserInfo.isBTServer);
         }
         finally
         {
