@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,13 +61,22 @@ public class PlayFamilies
         Assert.Equal(0, Table.Money());
     }
 
+    private class Seen : PlayerComputer
+    {
+        public Seen(ePlayerLevel level) : base(level) { }
+        public IEnumerable<ePlayerLevel> AdvisorLevels { get { return PlayAdvisor.Select(a => a.PlayerLevel); } }
+    }
+
     [Fact]
     public void AComputerPlayerGetsThePlayAdvisorsOfItsOwnLevel()
     {
-        var beginner = new PlayerComputer(ePlayerLevel.Beginner);
-        Assert.True(beginner.AmountPlayAdviser > 0);
+        Assert.True(new PlayerComputer(ePlayerLevel.Beginner).AmountPlayAdviser > 0);
 
-        Assert.True(new PlayerComputer(ePlayerLevel.Profi).AmountPlayAdviser > 0);
-        Assert.True(new PlayerComputer(ePlayerLevel.Intermediate).AmountPlayAdviser > 0);
+        foreach (var level in new[] { ePlayerLevel.Profi, ePlayerLevel.Intermediate })
+        {
+            var player = new Seen(level);
+            Assert.NotEmpty(player.AdvisorLevels);
+            Assert.All(player.AdvisorLevels, l => Assert.Equal(level, l));
+        }
     }
 }
