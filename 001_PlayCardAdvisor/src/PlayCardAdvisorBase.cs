@@ -725,7 +725,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
             && Play.PlayTyp != ePlayTyp.DeutscherGeier && Play.PlayTyp != ePlayTyp.DeutscherGeierDu)
             return null;
         var playedtrumps = Play.GetAllPlayedCards().Where(c => Play.IsCardTrump(c)).ToList();
-        var owntrumps = Enumerable.Range(0, Hand.CurrentCards).Count(i => Play.IsCardTrump(Hand.GetCard(i)));
+        var owntrumps = Hand.GetCards().Count(c => Play.IsCardTrump(c));
         // Fewer played trumps plus own trumps in hand than the total trump count for this play
         // type means another player still holds trump; only the four Deutscher types are
         // evaluated, all others give null.
