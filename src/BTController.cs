@@ -147,17 +147,17 @@ public class BTController : MonoBehaviour
             FindObjectOfType<GameController>().OnBTFailure(error);
     }
 
-    public void OnBTInformation(string error)
+    public void OnBTInformation(string information)
     {
-        Debug.Log(error);
+        Debug.Log(information);
 
         if (errortext != null)
         {
             errortext.gameObject.SetActive(true);
-            errortext.text = error;
+            errortext.text = information;
         }
         else
-            FindObjectOfType<GameController>().OnBTInformation(error);
+            FindObjectOfType<GameController>().OnBTInformation(information);
     }
 
     /// <summary>

@@ -917,8 +917,8 @@ public class GameController : MonoBehaviour
 
         if (Play.IsRufspiel() && round.FirstCard.Color.Equals(Play.RufColor))
         {
-            var card = round.PlayedCards.Any(c => c.Cardtype == eCardType.Ass && c.Color == Play.RufColor);
-            if (card && Play.IsCardTrump(round.HighestCard))
+            var rufAssPlayed = round.PlayedCards.Any(c => c.Cardtype == eCardType.Ass && c.Color == Play.RufColor);
+            if (rufAssPlayed && Play.IsCardTrump(round.HighestCard))
             {
                 if (round.CurrentWinner != Play.PlayOptions.HighestBetPlayer && player.RealPlayer == false)
                 {
@@ -1228,14 +1228,14 @@ public class GameController : MonoBehaviour
         }
     }
 
-    private IEnumerator MoveTableCardsToPlayerStich(CardController card, CardAnimator cc2, GameObject tableSlotStich)
+    private IEnumerator MoveTableCardsToPlayerStich(CardController card, CardAnimator cardAnimator, GameObject tableSlotStich)
     {
         card.transform.parent = tableSlotStich.transform;
         card.SetSorting(-2, 0);
 
         if (_useAnimation)
         {
-            cc2.SetAnimation(tableSlotStich.transform);
+            cardAnimator.SetAnimation(tableSlotStich.transform);
             card.SetAnimation(tableSlotStich.transform);
 
             yield return new WaitForSeconds(0.1f);
@@ -1452,24 +1452,24 @@ public class GameController : MonoBehaviour
                 var handSlots = GetHandSlotsForPlayer(player);
 
                 // keep 4 cards
-                var newCardscards = hand.GetCards().ToList();
+                var newCards = hand.GetCards().ToList();
 
-                while (newCardscards.Count > 4)
+                while (newCards.Count > 4)
                 {
                     // remove the random cards
-                    var rnd = UnitTestHelper.GetRandom(0, newCardscards.Count);
-                    var cardController = GetCard(newCardscards[rnd]);
+                    var rnd = UnitTestHelper.GetRandom(0, newCards.Count);
+                    var cardController = GetCard(newCards[rnd]);
 
                     cardController.gameObject.SetActive(false);
-                    removedCards.Add(newCardscards[rnd]);
+                    removedCards.Add(newCards[rnd]);
 
-                    newCardscards.RemoveAt(rnd);
+                    newCards.RemoveAt(rnd);
                 }
 
                 // Add the new 4 cards stack
                 for (var i = 0; i < 4; i++)
                 {
-                    var cardController = GetCard(newCardscards[i]);
+                    var cardController = GetCard(newCards[i]);
 
                     if (_useAnimation == false)
                     {
@@ -1487,10 +1487,10 @@ public class GameController : MonoBehaviour
                 {
                     for (var i = 0; i < 4; i++)
                     {
-                        var cardController = this.GetCard(newCardscards[i]);
+                        var cardController = this.GetCard(newCards[i]);
                         cardController.ShowCardFace(player.RealPlayer);
                         cardController.SetAnimation(handSlots.slots[2 + i].transform);
-                        var cardanimator = GetCardAnimator(newCardscards[i]);
+                        var cardanimator = GetCardAnimator(newCards[i]);
                         cardanimator.SetAnimation(handSlots.slots[2 + i].transform);
                     }
 
@@ -1500,7 +1500,7 @@ public class GameController : MonoBehaviour
                 // After animation set all cards in place
                 for (var i = 0; i < 4; i++)
                 {
-                    var cardController = GetCard(newCardscards[i]);
+                    var cardController = GetCard(newCards[i]);
 
                     cardController.transform.parent = handSlots.slots[2 + i].transform;
                     cardController.transform.position = handSlots.slots[2 + i].transform.position;
@@ -1613,10 +1613,10 @@ public class GameController : MonoBehaviour
                     var hand = play.GetHandForPlayer(player);
                     var handSlots = GetHandSlotsForPlayer(player);
 
-                    var newCardscards = hand.GetCards().ToList();
+                    var newCards = hand.GetCards().ToList();
                     for (var i = 0; i < 8; i++)
                     {
-                        var cardController = GetCard(newCardscards[i]);
+                        var cardController = GetCard(newCards[i]);
                         cardController.gameObject.SetActive(true);
                         cardController.transform.position = TableSlotsMiddle.transform.position;
                         cardController.transform.rotation = TableSlotsMiddle.transform.rotation;
@@ -1627,10 +1627,10 @@ public class GameController : MonoBehaviour
 
                     for (var i = 0; i < 8; i++)
                     {
-                         var cardController = GetCard(newCardscards[i]);
+                         var cardController = GetCard(newCards[i]);
                          cardController.SetAnimation(handSlots.slots[i].transform);
-                         var cardAnimtor = GetCardAnimator(newCardscards[i]);
-                         cardAnimtor.SetAnimation(handSlots.slots[i].transform);
+                         var cardAnimator = GetCardAnimator(newCards[i]);
+                         cardAnimator.SetAnimation(handSlots.slots[i].transform);
                     }
 
                     yield return new WaitForSeconds(1f * _waitTimeMultiplier);
@@ -1642,10 +1642,10 @@ public class GameController : MonoBehaviour
                 foreach (var player in play.GetPlayers())
                 {
                     var hand = play.GetHandForPlayer(player);
-                    var newCardscards = hand.GetCards().ToList();
+                    var newCards = hand.GetCards().ToList();
                     for (var i = 0; i < 8; i++)
                     {
-                        var cardController = GetCard(newCardscards[i]);
+                        var cardController = GetCard(newCards[i]);
                         cardController.SetSorting(i, 0);
                         cardController.ShowCardFace(player.RealPlayer);
                     }
@@ -2246,8 +2246,8 @@ public class GameController : MonoBehaviour
             if ((IsClient() || IsServer()) && !GameUserInfo.isBTClient && !GameUserInfo.isBTServer)
                 SendToClient("RPC_Picture", RPCMode.Others, _humanPlayer.Name, www.texture.width.ToString(), www.texture.height.ToString(), www.texture.EncodeToJPG());
 
-            var utexture = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 100f);
-            ImagePlayer.sprite = utexture;
+            var playerSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 100f);
+            ImagePlayer.sprite = playerSprite;
             ImagePlayer.gameObject.SetActive(true);
         }
     }
@@ -3265,11 +3265,11 @@ public class GameController : MonoBehaviour
         NetworkAreaInfoText.text = error;
     }
 
-    public void OnBTInformation(string error)
+    public void OnBTInformation(string information)
     {
-        Debug.Log(error);
+        Debug.Log(information);
         NetworkArea.SetActive(true);
-        NetworkAreaInfoText.text = error;
+        NetworkAreaInfoText.text = information;
     }
 
     public void GameControllerOnBTRead(string info)

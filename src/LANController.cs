@@ -35,8 +35,7 @@ public class LANController : MonoBehaviour {
         PlayersName = PlayerPrefs.GetString("PlayerName", "Kevin");
         ipText.text = "eigene IP: " + Network.player.ipAddress;
 
-        string user = Network.player.ipAddress;
-        string[] parts = user.Split('.');
+        string[] parts = Network.player.ipAddress.Split('.');
         string ipBasic = parts[0] + '.' + parts[1] + '.' + parts[2] + '.';
         ipTextHost.text = ipBasic;
 
@@ -137,8 +136,7 @@ public class LANController : MonoBehaviour {
     }
 
     public void OnButtonConnect() {
-        string user = Network.player.ipAddress;
-        string[] parts = user.Split('.');
+        string[] parts = Network.player.ipAddress.Split('.');
 
         string ip = parts[0] + '.' + parts[1] + '.' + parts[2] + '.' + HostIpInputField.text;
         textNetworkInfo.text = string.Empty;

@@ -197,9 +197,9 @@ public class OnlineController : MonoBehaviour {
                 Button button = serverObj.GetComponent<Button>();
                 // Copied into a local so each listener keeps its own guid instead of reading the
                 // shared loop state when clicked.
-                string hostname = data[i].guid;
+                string hostGuid = data[i].guid;
                 button.onClick.AddListener(
-                   () => { OnButtonClick_JoinServer(button, hostname, gameName, hostcomment); });
+                   () => { OnButtonClick_JoinServer(button, hostGuid, gameName, hostcomment); });
             }
         }
 

@@ -20,11 +20,11 @@ public class PanelController : MonoBehaviour
 			// Only the world y of the pointer is used, so the panel moves vertically and keeps its
 			// own x and z.
 			Vector3 mousePos2d = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			float posx = mousePos2d.y;
+			float posY = mousePos2d.y;
 			// The panel may only go lower than where it started; any pointer above that resets it
 			// to the origin.
-			if(posx < originPosition.y)			
-				this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, posx, this.gameObject.transform.position.z);
+			if(posY < originPosition.y)			
+				this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, posY, this.gameObject.transform.position.z);
 			else
 				this.gameObject.transform.position = originPosition;					
 			
@@ -47,13 +47,13 @@ public class PanelController : MonoBehaviour
 		hasMouseActive = false;
 
 		Vector3 mousePos2d = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		float posx = mousePos2d.y;
+		float posY = mousePos2d.y;
 
 		// Released above half the start height snaps back home; lower releases leave the panel
 		// where the pointer was.
-		if(posx > originPosition.y/2)
+		if(posY > originPosition.y/2)
 			this.gameObject.transform.position = originPosition;
-		else if(posx < originPosition.y)			
-			this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, posx, this.gameObject.transform.position.z);		
+		else if(posY < originPosition.y)			
+			this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, posY, this.gameObject.transform.position.z);		
 	}
 }

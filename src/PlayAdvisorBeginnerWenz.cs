@@ -54,13 +54,13 @@ public class PlayAdvisorBeginnerWenz : IPlayAdvisor
         if (playTyp == ePlayTyp.Weiter || !allowedPlayTypes.Contains(playTyp))
             playTyp = GetPlayRule7(hand, allowedPlayTypes, playPosition);
 
-        ePlayTyp t = GetPlayRule8(hand, allowedPlayTypes, playPosition);
-        if (t != ePlayTyp.Weiter && allowedPlayTypes.Contains(t))
-            playTyp = t;
+        ePlayTyp play = GetPlayRule8(hand, allowedPlayTypes, playPosition);
+        if (play != ePlayTyp.Weiter && allowedPlayTypes.Contains(play))
+            playTyp = play;
 
-        t = GetPlayRule9(hand, allowedPlayTypes, playPosition);
-        if (t != ePlayTyp.Weiter && allowedPlayTypes.Contains(t))
-            playTyp = t;
+        play = GetPlayRule9(hand, allowedPlayTypes, playPosition);
+        if (play != ePlayTyp.Weiter && allowedPlayTypes.Contains(play))
+            playTyp = play;
 
         // This is the final guard. A chosen type that is not in allowedPlayTypes becomes a pass.
         if (!allowedPlayTypes.Contains(playTyp))

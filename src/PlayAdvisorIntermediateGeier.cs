@@ -136,28 +136,28 @@ public class PlayAdvisorIntermediateGeier : PlayAdvisorBeginnerGeier
                 if (hand.GetCards().Count(c => c.Cardtype == eCardType.Ass) < 3)
                 {
                     //hat 2 Farben frei
-                    bool asseEichel = hand.GetCards().Any(c => (c.Color == eCardColor.Eichel) && (c.Cardtype != eCardType.Ober));
+                    bool hasEichel = hand.GetCards().Any(c => (c.Color == eCardColor.Eichel) && (c.Cardtype != eCardType.Ober));
                     // Each flag is true when the hand holds any non-Ober card of that colour, so
                     // false means that colour is free.
-                    bool asseGrün = hand.GetCards().Any(c => (c.Color == eCardColor.Grün) && (c.Cardtype != eCardType.Ober));
-                    bool asseSchellen = hand.GetCards().Any(c => (c.Color == eCardColor.Schellen) && (c.Cardtype != eCardType.Ober));
-                    bool asseHerz = hand.GetCards().Any(c => (c.Color == eCardColor.Herz) && (c.Cardtype != eCardType.Ober));
+                    bool hasGrün = hand.GetCards().Any(c => (c.Color == eCardColor.Grün) && (c.Cardtype != eCardType.Ober));
+                    bool hasSchellen = hand.GetCards().Any(c => (c.Color == eCardColor.Schellen) && (c.Cardtype != eCardType.Ober));
+                    bool hasHerz = hand.GetCards().Any(c => (c.Color == eCardColor.Herz) && (c.Cardtype != eCardType.Ober));
 
                     // The game is dropped when none of the three other colours is free, i.e. all
                     // three still hold cards.
-                    if ((play == ePlayTyp.EichelGeier) && asseHerz && asseSchellen && asseGrün)
+                    if ((play == ePlayTyp.EichelGeier) && hasHerz && hasSchellen && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.GrünGeier) && asseHerz && asseSchellen && asseEichel)
+                    if ((play == ePlayTyp.GrünGeier) && hasHerz && hasSchellen && hasEichel)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.HerzGeier) && asseEichel && asseSchellen && asseGrün)
+                    if ((play == ePlayTyp.HerzGeier) && hasEichel && hasSchellen && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.SchellenGeier) && asseHerz && asseEichel && asseGrün)
+                    if ((play == ePlayTyp.SchellenGeier) && hasHerz && hasEichel && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }

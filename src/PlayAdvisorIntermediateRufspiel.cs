@@ -41,22 +41,22 @@ public class PlayAdvisorIntermediateRufspiel : PlayAdvisorBeginnerRufspiel
             return play;
         }
 
-        // Despite the name this counts the non-Herz colours that are still held, not the free
-        // ones; more than one held colour means fewer than two are free.
-        int colorFree = 0;
+        // Counts the non-Herz colours that are still held; more than one held colour means fewer
+        // than two are free.
+        int colorsHeld = 0;
         if (hand.GetAmountColor(eCardColor.Eichel) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
         if (hand.GetAmountColor(eCardColor.Schellen) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
         if (hand.GetAmountColor(eCardColor.Grün) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
-        if (colorFree > 1)
+        if (colorsHeld > 1)
         {
             return play;
         }
@@ -127,20 +127,20 @@ public class PlayAdvisorIntermediateRufspiel : PlayAdvisorBeginnerRufspiel
         }
 
         //zwei Farbe frei
-        int colorFree = 0;
+        int colorsHeld = 0;
         if (hand.GetAmountColor(eCardColor.Eichel) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
         if (hand.GetAmountColor(eCardColor.Schellen) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
         if (hand.GetAmountColor(eCardColor.Grün) > 0)
         {
-            colorFree++;
+            colorsHeld++;
         }
-        if (colorFree > 1)
+        if (colorsHeld > 1)
         {
             return play;
         }

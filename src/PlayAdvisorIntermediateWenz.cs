@@ -132,25 +132,25 @@ public class PlayAdvisorIntermediateWenz : PlayAdvisorBeginnerWenz
                 if (hand.GetCards().Count(c => c.Cardtype == eCardType.Ass) != 3)
                 {
                     //hat 2 Farben frei
-                    bool asseEichel = hand.GetCards().Any(c => (c.Color == eCardColor.Eichel) && (c.Cardtype != eCardType.Unter));
+                    bool hasEichel = hand.GetCards().Any(c => (c.Color == eCardColor.Eichel) && (c.Cardtype != eCardType.Unter));
                     // Each flag is true when the hand holds any non-Unter card of that colour.
-                    bool asseGrün = hand.GetCards().Any(c => (c.Color == eCardColor.Grün) && (c.Cardtype != eCardType.Unter));
-                    bool asseSchellen = hand.GetCards().Any(c => (c.Color == eCardColor.Schellen) && (c.Cardtype != eCardType.Unter));
-                    bool asseHerz = hand.GetCards().Any(c => (c.Color == eCardColor.Herz) && (c.Cardtype != eCardType.Unter));
+                    bool hasGrün = hand.GetCards().Any(c => (c.Color == eCardColor.Grün) && (c.Cardtype != eCardType.Unter));
+                    bool hasSchellen = hand.GetCards().Any(c => (c.Color == eCardColor.Schellen) && (c.Cardtype != eCardType.Unter));
+                    bool hasHerz = hand.GetCards().Any(c => (c.Color == eCardColor.Herz) && (c.Cardtype != eCardType.Unter));
 
-                    if ((play == ePlayTyp.EichelWenz) && asseHerz && asseSchellen && asseGrün)
+                    if ((play == ePlayTyp.EichelWenz) && hasHerz && hasSchellen && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.GrünWenz) && asseHerz && asseSchellen && asseEichel)
+                    if ((play == ePlayTyp.GrünWenz) && hasHerz && hasSchellen && hasEichel)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.HerzWenz) && asseEichel && asseSchellen && asseGrün)
+                    if ((play == ePlayTyp.HerzWenz) && hasEichel && hasSchellen && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }
-                    if ((play == ePlayTyp.SchellenWenz) && asseHerz && asseEichel && asseGrün)
+                    if ((play == ePlayTyp.SchellenWenz) && hasHerz && hasEichel && hasGrün)
                     {
                         play = ePlayTyp.Weiter;
                     }

@@ -284,7 +284,7 @@ public class PlayBase : IPlay
 	{
 		get
 		{
-			eCardColor name = eCardColor.none;
+			eCardColor color = eCardColor.none;
 			switch (PlayTyp)
 			{
 				case ePlayTyp.EichelSolo:
@@ -293,7 +293,7 @@ public class PlayBase : IPlay
 				case ePlayTyp.EichelWenzDu:
 				case ePlayTyp.EichelGeier:
 				case ePlayTyp.EichelGeierDu:
-					name = eCardColor.Eichel;
+					color = eCardColor.Eichel;
 					break;
 				case ePlayTyp.GrünSolo:
 				case ePlayTyp.GrünSoloDu:
@@ -301,7 +301,7 @@ public class PlayBase : IPlay
 				case ePlayTyp.GrünWenzDu:
 				case ePlayTyp.GrünGeier:
 				case ePlayTyp.GrünGeierDu:
-					name = eCardColor.Grün;
+					color = eCardColor.Grün;
 					break;
 				case ePlayTyp.HerzSolo:
 				case ePlayTyp.HerzSoloDu:
@@ -316,7 +316,7 @@ public class PlayBase : IPlay
 				case ePlayTyp.MitDerSchellen:
 				case ePlayTyp.Ramsch:
 				case ePlayTyp.Hochzeit:
-					name = eCardColor.Herz;
+					color = eCardColor.Herz;
 					break;
 				case ePlayTyp.SchellenSolo:
 				case ePlayTyp.SchellenSoloDu:
@@ -324,10 +324,10 @@ public class PlayBase : IPlay
 				case ePlayTyp.SchellenWenzDu:
 				case ePlayTyp.SchellenGeier:
 				case ePlayTyp.SchellenGeierDu:
-					name = eCardColor.Schellen;
+					color = eCardColor.Schellen;
 					break;
 			}
-			return name;
+			return color;
 		}
 	}
 
@@ -1129,8 +1129,8 @@ public class PlayBase : IPlay
 			return false;
 		}
 
-		eCardType caCardtype = card1.Cardtype;
-		eCardType cbCardtype = card2.Cardtype;
+		eCardType card1Type = card1.Cardtype;
+		eCardType card2Type = card2.Cardtype;
 
 		switch (PlayTyp)
 		{
@@ -1148,19 +1148,19 @@ public class PlayBase : IPlay
 			case ePlayTyp.MitDerSchellen:
 			case ePlayTyp.Ramsch:
 			case ePlayTyp.Hochzeit:
-				if (caCardtype == eCardType.Ober && cbCardtype != eCardType.Ober)
+				if (card1Type == eCardType.Ober && card2Type != eCardType.Ober)
 				{
 					bRet = true;
 				}
-				else if (caCardtype == eCardType.Unter && cbCardtype != eCardType.Unter && cbCardtype != eCardType.Ober)
+				else if (card1Type == eCardType.Unter && card2Type != eCardType.Unter && card2Type != eCardType.Ober)
 				{
 					bRet = true;
 				}
-				else if (caCardtype == cbCardtype && card1.Color > card2.Color)
+				else if (card1Type == card2Type && card1.Color > card2.Color)
 				{
 					bRet = true;
 				}
-				else if (caCardtype > cbCardtype && cbCardtype != eCardType.Ober && cbCardtype != eCardType.Unter)
+				else if (card1Type > card2Type && card2Type != eCardType.Ober && card2Type != eCardType.Unter)
 				{
 					bRet = true;
 				}
@@ -1177,15 +1177,15 @@ public class PlayBase : IPlay
 			case ePlayTyp.GrünWenzDu:
 			case ePlayTyp.HerzWenzDu:
 			case ePlayTyp.SchellenWenzDu:
-				if (caCardtype == eCardType.Unter && cbCardtype != eCardType.Unter)
+				if (card1Type == eCardType.Unter && card2Type != eCardType.Unter)
 				{
 					bRet = true;
 				}
-				if (caCardtype == eCardType.Unter && cbCardtype == eCardType.Unter && card1.Color > card2.Color)
+				if (card1Type == eCardType.Unter && card2Type == eCardType.Unter && card1.Color > card2.Color)
 				{
 					bRet = true;
 				}
-				if (caCardtype != eCardType.Unter && cbCardtype != eCardType.Unter && card1.Color == card2.Color && caCardtype > cbCardtype)
+				if (card1Type != eCardType.Unter && card2Type != eCardType.Unter && card1.Color == card2.Color && card1Type > card2Type)
 				{
 					bRet = true;
 				}
@@ -1202,15 +1202,15 @@ public class PlayBase : IPlay
 			case ePlayTyp.GrünGeierDu:
 			case ePlayTyp.HerzGeierDu:
 			case ePlayTyp.SchellenGeierDu:
-				if (caCardtype == eCardType.Ober && cbCardtype != eCardType.Ober)
+				if (card1Type == eCardType.Ober && card2Type != eCardType.Ober)
 				{
 					bRet = true;
 				}
-				if (caCardtype == eCardType.Ober && cbCardtype == eCardType.Ober && card1.Color > card2.Color)
+				if (card1Type == eCardType.Ober && card2Type == eCardType.Ober && card1.Color > card2.Color)
 				{
 					bRet = true;
 				}
-				if (caCardtype != eCardType.Ober && cbCardtype != eCardType.Ober && card1.Color == card2.Color && caCardtype > cbCardtype)
+				if (card1Type != eCardType.Ober && card2Type != eCardType.Ober && card1.Color == card2.Color && card1Type > card2Type)
 				{
 					bRet = true;
 				}

@@ -365,7 +365,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
     {
         return Round.CardPlayed == 1;
     }
-    protected bool IsThrird()
+    protected bool IsThird()
     {
         return Round.CardPlayed == 2;
     }
@@ -647,22 +647,22 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
       return ret;
     }
 
-    internal bool IsColorPlayedFirstTime(eCardColor eCardColor)
+    internal bool IsColorPlayedFirstTime(eCardColor color)
     {
-        var isfree = true;
+        var isFirstTime = true;
         foreach(var round in Play.Rounds)
         {
             if (round.FirstCard == null) continue;
             if (round.CardPlayed != 4) continue;
             // Only finished tricks led with a non-trump card of this colour count as having played
             // the colour; trump cards of the same colour are ignored.
-            if (eCardColor == round.FirstCard.Color && !Play.IsCardTrump(round.FirstCard))
+            if (color == round.FirstCard.Color && !Play.IsCardTrump(round.FirstCard))
             {
-                isfree = false;
+                isFirstTime = false;
                 break;
             }
         }
-        return isfree;
+        return isFirstTime;
     }
 
     public string Description { get; set; }
@@ -745,11 +745,11 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
         }
 
         var playedcardsoftrump = Play.GetAllPlayedCards().Where(c =>Play.IsCardHigher(c, Round.HighestCard)).ToList();
-        var ishighest = playedcardsoftrump.Count();
+        var higherPlayedCount = playedcardsoftrump.Count();
 
         // If the cards already played above the current highest card plus its own TrumpValue equal
         // the trump total, no higher trump is left, so the partner cannot beat it.
-        if (Round.HighestCard.TrumpValue + ishighest == PlayTypeHelper.GetAmountOfTrump(Play.PlayTyp))
+        if (Round.HighestCard.TrumpValue + higherPlayedCount == PlayTypeHelper.GetAmountOfTrump(Play.PlayTyp))
             return false;
         if (!Play.IsRufspiel() && IsNoMoreTrump())
             return false;

@@ -20,9 +20,9 @@ public class PlayCardAdvisorBeginnerRufspielRule029 : PlayCardAdvisorBase
                 var point = OwnPoints();
                 // The threshold is 61 for the player and 60 otherwise: 61 is needed to win, 60 to
                 // avoid losing.
-                var myPoints = (IsPlayer()) ? 61 : 60;
+                var neededPoints = (IsPlayer()) ? 61 : 60;
                 // Example: 52 own points plus an 11-point card gives 63, enough on either side.
-                if(point + card.CardValue >= myPoints)
+                if(point + card.CardValue >= neededPoints)
                 {
                     result = card;
                 }

@@ -14,7 +14,7 @@ public class PlayCardAdvisorBeginnerRufspielRule037 : PlayCardAdvisorBase
         var result = base.GetPlayCard(hand, play, player, round);
         // HasPartnerPlayed is compared to false, so a null answer does not trigger; plays the
         // lowest winning card by rank.
-        if(!IsColorPlayed() && IsThrird() && HasPartnerPlayed() == false)
+        if(!IsColorPlayed() && IsThird() && HasPartnerPlayed() == false)
         {
             result = GetHigherPlayableCards().OrderBy(c => c.TrumpValue).FirstOrDefault();
         }

@@ -17,8 +17,7 @@ public class PlayCardAdvisorBeginnerRufspielRule049 : PlayCardAdvisorBase
     public override ICard GetPlayCard(IHand hand, IPlay play, IPlayer player, IRound round)
     {
         ICard result = base.GetPlayCard(hand, play, player, round);
-        // IsThrird keeps its spelling; it picks the third seat.
-        if (IsPlayer() == false && IsThrird() && IsColorPlayed() == false && Play.Rounds.Count == 1 && this.Round.PlayedPlayers[0] != Play.PlayOptions.HighestBetPlayer && this.Round.CurrentWinner != this.Round.PlayedPlayers[0] && this.Round.CurrentWinner != Play.PlayOptions.HighestBetPlayer)
+        if (IsPlayer() == false && IsThird() && IsColorPlayed() == false && Play.Rounds.Count == 1 && this.Round.PlayedPlayers[0] != Play.PlayOptions.HighestBetPlayer && this.Round.CurrentWinner != this.Round.PlayedPlayers[0] && this.Round.CurrentWinner != Play.PlayOptions.HighestBetPlayer)
         {
             // The Where after OrderBy keeps the trump order; null when every playable card is
             // worth 10 or more.

@@ -36,15 +36,15 @@ public class PlayCardAdvisorIntermediateSoloRule001 : PlayCardAdvisorBase
             // Each colour is filtered from non-trump playable cards only, so trump cards never
             // count toward a long suit.
             List<ICard> hearts = GetPlayableNoneTrumpCards( ).Where( c => c.Color == eCardColor.Herz ).ToList( );
-            List<ICard> leafs = GetPlayableNoneTrumpCards( ).Where( c => c.Color == eCardColor.Schellen ).ToList( );
+            List<ICard> bells = GetPlayableNoneTrumpCards( ).Where( c => c.Color == eCardColor.Schellen ).ToList( );
             List<ICard> acorns = GetPlayableNoneTrumpCards( ).Where( c => c.Color == eCardColor.Eichel ).ToList( );
             List<ICard> grass = GetPlayableNoneTrumpCards( ).Where( c => c.Color == eCardColor.Grün ).ToList( );
 
             // if more than 3 playable hearts
             if ( hearts.Count > 3 ) returnValue = hearts.LastOrDefault( );
 
-            // if more than 3 playable leafs
-            if ( leafs.Count > 3 ) returnValue = leafs.LastOrDefault( );
+            // if more than 3 playable bells
+            if ( bells.Count > 3 ) returnValue = bells.LastOrDefault( );
 
             // if more than 3 playable acorns
             if ( acorns.Count > 3 ) returnValue = acorns.LastOrDefault( );

@@ -44,7 +44,7 @@ public class PlayEndEventArgs : EventArgs {
         var listPlayers = _play.GetPlayer(bPlayer, true);
 
         var countOberNormal = 0;
-        var countOberGeier = 0;
+        var countUnter = 0;
 
         foreach (var player1 in listPlayers)
         {
@@ -69,19 +69,19 @@ public class PlayEndEventArgs : EventArgs {
 
             if (hand.HadCard(eCardType.Unter, eCardColor.Eichel))
             {
-                countOberGeier += 8;
+                countUnter += 8;
             }
             if (hand.HadCard(eCardType.Unter, eCardColor.Grün))
             {
-                countOberGeier += 4;
+                countUnter += 4;
             }
             if (hand.HadCard(eCardType.Unter, eCardColor.Herz))
             {
-                countOberGeier += 2;
+                countUnter += 2;
             }
             if (hand.HadCard(eCardType.Unter, eCardColor.Schellen))
             {
-                countOberGeier++;
+                countUnter++;
             }
 
 
@@ -89,11 +89,11 @@ public class PlayEndEventArgs : EventArgs {
         // In Wenz only the Unter count decides: 14 gives 3, 15 gives 4.
         if (_play.IsWenz())
         {
-            if (countOberGeier >= 14)
+            if (countUnter >= 14)
             {
                 retValue = 3;
             }
-            if (countOberGeier >= 15)
+            if (countUnter >= 15)
             {
                 retValue = 4;
             }
@@ -123,19 +123,19 @@ public class PlayEndEventArgs : EventArgs {
                     retValue = 4;
                     // Each later threshold overwrites the earlier result, so 15 Unter points give
                     // 8.
-                    if (countOberGeier >= 8)
+                    if (countUnter >= 8)
                     {
                         retValue = 5;
                     }
-                    if (countOberGeier >= 12)
+                    if (countUnter >= 12)
                     {
                         retValue = 6;
                     }
-                    if (countOberGeier >= 14)
+                    if (countUnter >= 14)
                     {
                         retValue = 7;
                     }
-                    if (countOberGeier >= 15)
+                    if (countUnter >= 15)
                     {
                         retValue = 8;
                     }

@@ -1072,10 +1072,10 @@ public static class PlayTypeHelper
         // their Du and suit variants (via the main level), have 11.
         int retValue = 14;
 
-        ePlayTyp tmp = GetMainLevel(playTyp);
+        ePlayTyp mainLevel = GetMainLevel(playTyp);
 
-        if (tmp == ePlayTyp.Wenz || tmp == ePlayTyp.Geier ||
-            tmp == ePlayTyp.WenzDu || tmp == ePlayTyp.GeierDu)
+        if (mainLevel == ePlayTyp.Wenz || mainLevel == ePlayTyp.Geier ||
+            mainLevel == ePlayTyp.WenzDu || mainLevel == ePlayTyp.GeierDu)
         {
             retValue = 11;
         }

@@ -377,8 +377,8 @@ public class Player : IPlayer
     internal ICard GetCardToPlay(IHand hand, IPlay play, IRound round, ref IPlayCardAdvisor foundAdvisor)
     {
         ICard card = null;
-        ePlayTyp oplayToMake = PlayTypeHelper.GetMainLevel(play.PlayTyp);
-        uint lastWisdom = 0;
+        ePlayTyp mainPlayTyp = PlayTypeHelper.GetMainLevel(play.PlayTyp);
+        uint highestWisdom = 0;
         Dictionary<IPlayCardAdvisor, ICard> dictPlayCards = new Dictionary<IPlayCardAdvisor, ICard>();
         // if only one card left return this one
         if (hand.CurrentCards == 1)
@@ -408,15 +408,15 @@ public class Player : IPlayer
             {
                 foreach (IPlayCardAdvisor playCardAdviser in PlayCardAdvisors)
                 {
-                    if (!playCardAdviser.PlayTyps.Contains(PlayTypeHelper.GetMainLevel(oplayToMake)))
+                    if (!playCardAdviser.PlayTyps.Contains(PlayTypeHelper.GetMainLevel(mainPlayTyp)))
                     {
                         continue;
                     }
                     ICard helperCard = playCardAdviser.GetPlayCard(hand, play, this, play.CurRound);
                     // Tracks the highest wisdom among advisors that returned a card.
-                    if (helperCard != null && playCardAdviser.Wisdom >= lastWisdom)
+                    if (helperCard != null && playCardAdviser.Wisdom >= highestWisdom)
                     {
-                        lastWisdom = playCardAdviser.Wisdom;
+                        highestWisdom = playCardAdviser.Wisdom;
                     }
                     if (helperCard != null)
                     {
@@ -426,7 +426,7 @@ public class Player : IPlayer
 
                 // Picks at random among the advisors sharing the highest wisdom; if none returned
                 // a card, indexing the empty list throws.
-                var toRandom = dictPlayCards.Where(a => a.Key.Wisdom == lastWisdom);
+                var toRandom = dictPlayCards.Where(a => a.Key.Wisdom == highestWisdom);
                 IList<KeyValuePair<IPlayCardAdvisor, ICard>> ls = toRandom as IList<KeyValuePair<IPlayCardAdvisor, ICard>> ?? toRandom.ToList();
                 int random = UnitTestHelper.GetRandom(0, ls.Count());
                 foundAdvisor = ls.ToArray()[random].Key;

@@ -24,7 +24,7 @@ namespace PlayCardAdvisor
 			if (this.IsPlayer() == false)
 			{
 
-				if (this.IsThrird())
+				if (this.IsThird())
 				{
 					if (IsColorPlayed() == false)
 					{
