@@ -17,7 +17,7 @@ public class BTController : MonoBehaviour
         public string Name;
     }
 
-    private const string AppLocator = "com.unity3d.player.UnityPlayer";
+    private const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
     public Text errortext;
     public Button ButtonLefft;
     public Button ButtonRight;
@@ -71,7 +71,7 @@ public class BTController : MonoBehaviour
 
             try
             {
-                using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+                using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
                 using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
                     // The string must match this GameObject's name, because the activity sends its
@@ -108,7 +108,7 @@ public class BTController : MonoBehaviour
         {
             string name;
 
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 name = jo.Call<string>("BTGetName");
@@ -122,7 +122,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStart");
@@ -220,7 +220,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStop");
@@ -274,7 +274,7 @@ public class BTController : MonoBehaviour
         AnzahlNeededClients = anzahlSpieler;
         try
         {
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTStartServer", anzahlSpieler.ToString());
@@ -301,7 +301,7 @@ public class BTController : MonoBehaviour
         try
         {
             string list;
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 list = jo.Call<string>("BTGetBondedDevices");
@@ -341,7 +341,7 @@ public class BTController : MonoBehaviour
     {
         try
         {
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTWrite", text);
@@ -387,7 +387,7 @@ public class BTController : MonoBehaviour
 
         try
         {
-            using (AndroidJavaClass ajc = new AndroidJavaClass(AppLocator))
+            using (AndroidJavaClass ajc = new AndroidJavaClass(UnityPlayerClass))
             using (AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
                 jo.Call("BTJoinServer", arr[1]);

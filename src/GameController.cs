@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour
     private readonly List<CardController> _cards = new List<CardController>();
     private readonly List<CardAnimator> _cardAnimators = new List<CardAnimator>();
     private int _sampleRate = 0;
-    private const string AppLocator = "com.unity3d.player.UnityPlayer";
+    private const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
     #endregion
 
 
