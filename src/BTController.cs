@@ -184,8 +184,7 @@ public class BTController : MonoBehaviour
         {
             // The joining player's name is used as both key and display name, so two clients with
             // the same name make Add throw.
-            Playeridname robj = new Playeridname { Id = arr[1], Name = arr[1] };
-            _networkPlayers.Add(arr[1], robj);
+            _networkPlayers.Add(arr[1], new Playeridname { Id = arr[1], Name = arr[1] });
             GameUserInfo.NetworkPlayers.Add(arr[1], new GameUserInfo.Playeridname { Id = arr[1], Name = arr[1] });
 
             // Only the host starts the game, and only when the count equals AnzahlNeededClients

@@ -43,9 +43,7 @@ public class CardController : MonoBehaviour
             // While the card is being dragged, it follows the pointer and keeps its own z for draw
             // depth.
             var mouseInScene = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            int y = 0;
-            int x = 0;
-            gameObject.transform.position = new Vector3(mouseInScene.x + x, mouseInScene.y + y,
+            gameObject.transform.position = new Vector3(mouseInScene.x, mouseInScene.y,
                 gameObject.transform.position.z);
         }
         else if (_endTransform != null)

@@ -233,8 +233,7 @@ public class GameController : MonoBehaviour
             var id = "Online_Button" + (i + 1);
             var key = id + "a";
             var defaultText = GameUserInfo.GetDefaultText(id);
-            var text = PlayerPrefs.GetString(key, defaultText);
-            buttonsOnline[i].text = text;
+            buttonsOnline[i].text = PlayerPrefs.GetString(key, defaultText);
         }
     }
 
@@ -348,7 +347,7 @@ public class GameController : MonoBehaviour
             playerName = "Kevin";
         }
 
-        var profilevel = (ePlayerLevel)PlayerPrefs.GetInt("Level", (int)ePlayerLevel.Beginner); ;
+        var profilevel = (ePlayerLevel)PlayerPrefs.GetInt("Level", (int)ePlayerLevel.Beginner);
 
         _humanPlayer = new PlayerHuman(playerName, profilevel) { Position = eTablePosition.player };
         Game.AddPlayer(_humanPlayer);
@@ -2595,7 +2594,7 @@ public class GameController : MonoBehaviour
                         toggleDu.GetComponent<Toggle>().enabled = false;
                     }
                 }
-                else if ((int)humansBet >= (int)ePlayTyp.AuchSpielen)
+                else if (humansBet >= ePlayTyp.AuchSpielen)
                 {
                     toggleDu.gameObject.SetActive(true);
                     ButtonPasse.SetActive(true);
@@ -3139,7 +3138,7 @@ public class GameController : MonoBehaviour
         else
         {
             // Ich möchte auch spielen
-            if ((int)Play.PlayTyp >= (int)ePlayTyp.AuchSpielen)
+            if (Play.PlayTyp >= ePlayTyp.AuchSpielen)
             {
                 if (Play.PlayTyp == ePlayTyp.AuchSpielen)
                 {
@@ -3185,7 +3184,7 @@ public class GameController : MonoBehaviour
         else
         {
             // Ich möchte auch spielen
-            if ((int)Play.PlayTyp >= (int)ePlayTyp.AuchSpielen)
+            if (Play.PlayTyp >= ePlayTyp.AuchSpielen)
             {
                 if (Play.PlayTyp == ePlayTyp.AuchSpielen)
                 {
@@ -3230,7 +3229,7 @@ public class GameController : MonoBehaviour
         else
         {
             // Ich möchte auch spielen
-            if ((int)Play.PlayTyp >= (int)ePlayTyp.AuchSpielen)
+            if (Play.PlayTyp >= ePlayTyp.AuchSpielen)
             {
                 if (Play.PlayTyp == ePlayTyp.AuchSpielen ||
                     Play.PlayTyp == ePlayTyp.AuchSpielenGeier ||

@@ -49,9 +49,7 @@ public class Hand : IHand {
     }
 
     public int GetAmount(eCardType cardType) {
-        var number = Cards.Count(c => c.Cardtype == cardType);
-
-        return number;
+        return Cards.Count(c => c.Cardtype == cardType);
     }
 
     /// <summary>
@@ -60,13 +58,11 @@ public class Hand : IHand {
     /// Unter in hand, (Herz, false, true) gives 2.
     /// </summary>
     public int GetAmountColor(eCardColor color, bool bWithOber, bool bWithUnter) {
-        var number =
+        return
             Cards.Count(
                 card =>
                     card.Color == color && (bWithOber || card.Cardtype != eCardType.Ober) &&
                     (bWithUnter || card.Cardtype != eCardType.Unter));
-
-        return number;
     }
 
     public bool HasCard(eCardType card, eCardColor color) {
@@ -383,8 +379,7 @@ public class Hand : IHand {
     public bool RemoveCard(ICard card) {
         // Removes the card from the held cards only, and returns false if it was not held. The
         // played-card history in _playcards keeps it.
-        var remove = _cards.Remove(card);
-        return remove;
+        return _cards.Remove(card);
     }
 
     /// <summary>
@@ -402,8 +397,7 @@ public class Hand : IHand {
     public IEnumerable<ICard> GetCards(Func<ICard, bool> selector) {
         // ToList makes a snapshot copy, unlike GetCards(), so the result stays valid after the
         // hand changes.
-        var cards = Cards.Where(selector).ToList();
-        return cards;
+        return Cards.Where(selector).ToList();
     }
 
     #endregion

@@ -105,7 +105,6 @@ public class OnlineController : MonoBehaviour {
             "|" + toggleFarbwenz.isOn + "|" + toggleGeier.isOn + "|" + toggleFarbgeier.isOn + "|" + toggleKlopfen.isOn;
         PHPMasterServerConnect srvcon = GetComponent<PHPMasterServerConnect>();
         srvcon.gameName = gameName;
-        srvcon.gameName = gameName;
         // The same string is registered as both game name and comment.
         MasterServer.RegisterHost(srvcon.gameType, gameName, gameName);
     }

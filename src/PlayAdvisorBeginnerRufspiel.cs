@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.scripts.bl.core;
@@ -177,10 +176,7 @@ public class PlayAdvisorBeginnerRufspiel : IPlayAdvisor
 			return playTyp;
 		}
 		// Same Ober test as rule 0, but needs at least 3 Haxn, 5 trumps and two non-Herz Asse.
-		if ((hand.GetAmount(eCardType.Ober) == 1 && hand.HasCard(eCardType.Ober, eCardColor.Schellen)) || this.GetHaxn(hand) < 3 || this.GetTrump(hand) < 5 || hand.GetCards(new Func<ICard, bool>((ICard c) =>
-		{
-			return c.Cardtype == eCardType.Ass && c.Color != eCardColor.Herz;
-		})).Count<ICard>() < 2)
+		if ((hand.GetAmount(eCardType.Ober) == 1 && hand.HasCard(eCardType.Ober, eCardColor.Schellen)) || this.GetHaxn(hand) < 3 || this.GetTrump(hand) < 5 || hand.GetCards(c => c.Cardtype == eCardType.Ass && c.Color != eCardColor.Herz).Count() < 2)
 		{
 			return playTyp;
 		}

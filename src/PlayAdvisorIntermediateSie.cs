@@ -15,7 +15,6 @@ public class PlayAdvisorIntermediateSie : PlayAdvisorBeginnerSie
     {
         // Adds no rules of its own; the result is exactly the beginner's, including its handling
         // of allowed types.
-        ePlayTyp play = base.GetPlay(hand, allowedPlayTypes, playPosition);
-        return play;
+        return base.GetPlay(hand, allowedPlayTypes, playPosition);
     }
 }

@@ -14,7 +14,6 @@ public class PlayAdvisorProfiGeier : PlayAdvisorIntermediateGeier
     public override ePlayTyp GetPlay(IHand hand, List<ePlayTyp> allowedPlayTypes, ePlayPosition playPosition)
     {
         // Adds no rules; the Profi Geier decides exactly as the Intermediate one.
-        ePlayTyp play = base.GetPlay(hand, allowedPlayTypes, playPosition);
-        return play;
+        return base.GetPlay(hand, allowedPlayTypes, playPosition);
     }
 }

@@ -14,9 +14,7 @@ public class PlayAdvisorProfiSolo : PlayAdvisorIntermediateSolo
     /// </summary>
     public override ePlayTyp GetPlay(IHand hand, List<ePlayTyp> allowedPlayTypes, ePlayPosition playPosition)
     {
-        ePlayTyp result = base.GetPlay(hand, allowedPlayTypes, playPosition);
-
-        return result;
+        return base.GetPlay(hand, allowedPlayTypes, playPosition);
     }
 
 }

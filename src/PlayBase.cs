@@ -140,9 +140,7 @@ public class PlayBase : IPlay
 		{
 			foreach (var player in _game.Players)
 			{
-				IPlayer p1 = player;
-
-				foreach (IRound round in _game.CurPlay.Rounds.Where(r => r.CurrentWinner == p1))
+				foreach (IRound round in _game.CurPlay.Rounds.Where(r => r.CurrentWinner == player))
 				{
 					lstCards.AddRange(round.PlayedCards);
 				}
@@ -206,8 +204,7 @@ public class PlayBase : IPlay
 
 	public IHand GetHandForPlayer(IPlayer player)
 	{
-		IHand hand = _PlayersHand[player];
-		return hand;
+		return _PlayersHand[player];
 	}
 
 	/// <summary>
@@ -473,8 +470,7 @@ public class PlayBase : IPlay
 	{
 		// A called suit is searched only when that suit leads a trick with a card other than an
 		// Ober or Unter, since Ober and Unter count as trumps.
-		bool bRet = round.FirstCard != null && round.FirstCard.Cardtype != eCardType.Ober && round.FirstCard.Cardtype != eCardType.Unter && round.FirstCard.Color == RufColor;
-		return bRet;
+		return round.FirstCard != null && round.FirstCard.Cardtype != eCardType.Ober && round.FirstCard.Cardtype != eCardType.Unter && round.FirstCard.Color == RufColor;
 	}
 
 	/// <summary>

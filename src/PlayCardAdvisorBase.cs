@@ -25,8 +25,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
 
     protected bool IsPlayer()
     {
-        var ret = Play.IsPlayer(Player);
-        return ret;
+        return Play.IsPlayer(Player);
     }
 
     protected int GetTrump()
@@ -140,8 +139,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
 
     protected bool IsColorPlayed()
     {
-        var ret = (Round.FirstCard != null && !Play.IsCardTrump(Round.FirstCard));
-        return ret;
+        return Round.FirstCard != null && !Play.IsCardTrump(Round.FirstCard);
     }
     protected bool IsRoundBelongToUs()
     {
@@ -181,15 +179,13 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
     protected List<ICard> GetSchmier()
     {
         // Cards worth 4 or more points, lowest first, so the cheapest point card is offered first.
-        var ret = GetPlayableCards().Where(c => c.CardValue >= 4).OrderBy(v => v.CardValue).ToList();
-        return ret;
+        return GetPlayableCards().Where(c => c.CardValue >= 4).OrderBy(v => v.CardValue).ToList();
     }
 
     protected List<ICard> GetNonSchmier()
     {
         // Cards worth under 10 points, ordered by trump value so the weakest comes first.
-        var ret = GetPlayableCards().Where(c => c.CardValue < 10).OrderBy(v => v.TrumpValue).ToList();
-        return ret;
+        return GetPlayableCards().Where(c => c.CardValue < 10).OrderBy(v => v.TrumpValue).ToList();
     }
     protected bool? HasHighestCard()
     {
@@ -347,8 +343,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
     protected bool IsPlayerPlayed()
     {
         // True when the highest bidder has already laid a card in this trick.
-        var ret = (Round.PlayedPlayers.Contains(Play.PlayOptions.HighestBetPlayer));
-        return ret;
+        return Round.PlayedPlayers.Contains(Play.PlayOptions.HighestBetPlayer);
     }
 
     protected bool IsColorPlayedFirstTime()
@@ -371,19 +366,16 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
     }
     protected bool IsLast()
     {
-        bool ret = Round.CardPlayed == (Play.Game.Players.Count - 1);
-        return ret;
+        return Round.CardPlayed == (Play.Game.Players.Count - 1);
     }
 
     protected List<ICard> GetPlayableTrumpCards()
     {
-        var ret = GetPlayableCards().Where(c => Play.IsCardTrump(c)).OrderBy(c => c.TrumpValue).ToList();
-        return ret;
+        return GetPlayableCards().Where(c => Play.IsCardTrump(c)).OrderBy(c => c.TrumpValue).ToList();
     }
     protected List<ICard> GetPlayableNoneTrumpCards()
   {
-        var ret = GetPlayableCards().Where(c => !Play.IsCardTrump(c)).OrderBy(c => c.CardValue).ToList();
-        return ret;
+        return GetPlayableCards().Where(c => !Play.IsCardTrump(c)).OrderBy(c => c.CardValue).ToList();
     }
 
     internal bool IsPlayerSelf()
@@ -610,13 +602,11 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
 
     protected List<ICard> LeftCards(eCardColor color)
     {
-        var ret = new List<ICard>();
-        return ret;
+        return new List<ICard>();
     }
     protected List<ICard> LeftTrumps()
     {
-        var ret = new List<ICard>();
-        return ret;
+        return new List<ICard>();
     }
 
     internal ePlayPosition GetPosition(IPlayer player)
@@ -707,8 +697,7 @@ public class PlayCardAdvisorBase : IPlayCardAdvisor
 
     protected List<ICard> GetHigherPlayableTrumpCards()
     {
-        var ret = GetPlayableTrumpCards().Where(c => Play.IsCardHigher(c, Round.HighestCard)).OrderBy(c => c.TrumpValue).ToList();
-        return ret;
+        return GetPlayableTrumpCards().Where(c => Play.IsCardHigher(c, Round.HighestCard)).OrderBy(c => c.TrumpValue).ToList();
     }
 
     internal bool? HasPlayerPlayed(bool player)

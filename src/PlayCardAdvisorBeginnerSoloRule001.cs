@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
@@ -35,8 +34,7 @@ public class PlayCardAdvisorBeginnerSoloRule001 : PlayCardAdvisorBase
                         // Schmier goes in only when trump was led, our side holds the trick, and
                         // the player has already played, so it can no longer be overtrumped by the
                         // player.
-                        IEnumerable<ICard> cards = GetSchmier();
-                        card = cards.LastOrDefault();
+                        card = GetSchmier().LastOrDefault();
                     }
                 }
             }

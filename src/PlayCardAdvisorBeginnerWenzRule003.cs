@@ -29,9 +29,8 @@ public class PlayCardAdvisorBeginnerWenzRule003 : PlayCardAdvisorBase
             // lowest-value card is chosen.
             if (this.Round.HighestCard.Cardtype == eCardType.Ass || this.Round.HighestCard.Cardtype == eCardType.Zehner && play.IsCardPlayed(eCardType.Ass, this.Round.HighestCard.Color))
             {
-                var cards = this.GetPlayableCards();
                 // Null only when no card is playable.
-                card = cards.OrderBy(c => c.CardValue).FirstOrDefault();
+                card = this.GetPlayableCards().OrderBy(c => c.CardValue).FirstOrDefault();
             }
         }
         this.WriteDebugLog(card, ToString());

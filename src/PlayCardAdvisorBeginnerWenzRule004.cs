@@ -17,9 +17,6 @@ public class PlayCardAdvisorBeginnerWenzRule004 : PlayCardAdvisorBase
 
     public override ICard GetPlayCard(IHand hand, IPlay play, IPlayer player, IRound round)
     {
-        // Compared with the nullable result below, so only a definite true selects a card.
-        bool testValue = true;
-
         base.GetPlayCard(hand, play, player, round);
         ICard card = null;
         bool isPlayer = this.IsPlayer();
@@ -34,7 +31,7 @@ public class PlayCardAdvisorBeginnerWenzRule004 : PlayCardAdvisorBase
             var isHighestTrumpCard = this.IsHighestTrumpCard(round.HighestCard);
             if (isHighestTrumpCard.HasValue)
             {
-                if (isHighestTrumpCard.GetValueOrDefault() == testValue
+                if (isHighestTrumpCard.GetValueOrDefault() == true
                      && isHighestTrumpCard.HasValue)
                 {
                     // Keeps cards worth under 10 points, so tens and aces stay out; the lowest

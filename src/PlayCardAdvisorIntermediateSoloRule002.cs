@@ -18,8 +18,6 @@ public class PlayCardAdvisorIntermediateSoloRule002 : PlayCardAdvisorBase
     /// <returns>The card which was found</returns>
     public override ICard GetPlayCard( IHand hand, IPlay play, IPlayer player, IRound round )
     {
-        bool isSimulatingWeakestTrumpCard = true;
-
         ICard returnValue = base.GetPlayCard( hand, play, player, round );
 
         // Applies only when following a trump lead, as a defender, with the trick held by the
@@ -38,7 +36,7 @@ public class PlayCardAdvisorIntermediateSoloRule002 : PlayCardAdvisorBase
             {
                 // If even that weakest trump would top the trick, trumping gains nothing, so the
                 // lowest-ranked playable card is given instead.
-                if ( IsHighestTrumpCard( weakestTrumpCard ) == isSimulatingWeakestTrumpCard )
+                if ( IsHighestTrumpCard( weakestTrumpCard ) == true )
                 {
                     // try to catch small tax with color
                     returnValue = GetPlayableCards( ).OrderBy( c => c.TrumpValue ).FirstOrDefault( );

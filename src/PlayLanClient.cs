@@ -26,8 +26,7 @@ public class PlayLanClient : PlayBase
 		_playedCards = 0;
 		foreach (IPlayer player in _game.Players)
 		{
-			Hand hand = new Hand();
-			_PlayersHand.Add(player, hand);
+			_PlayersHand.Add(player, new Hand());
 		}
 	}
 

@@ -144,14 +144,12 @@ public class Player : IPlayer
                             // also use the lower-level rules.
                             if (pcaa.Level <= Level)
                             {
-                                Type[] paramType1 = new Type[0];
                                 // Only types with a public parameterless constructor are
                                 // instantiated; the rest are skipped silently.
-                                ConstructorInfo constructor1 = type.GetConstructor(paramType1);
+                                ConstructorInfo constructor1 = type.GetConstructor(new Type[0]);
                                 if (constructor1 != null)
                                 {
-                                    object[] paramList1 = new object[0];
-                                    IPlayCardAdvisor advisor = constructor1.Invoke(paramList1) as IPlayCardAdvisor;
+                                    IPlayCardAdvisor advisor = constructor1.Invoke(new object[0]) as IPlayCardAdvisor;
                                     if (advisor != null)
                                     {
                                         advisor.PlayerLevel = pcaa.Level;
@@ -191,12 +189,10 @@ public class Player : IPlayer
                             // the player's.
                             if (paa.Level == Level)
                             {
-                                Type[] paramType1 = new Type[0];                                
-                                ConstructorInfo constructor1 = type.GetConstructor(paramType1);
+                                ConstructorInfo constructor1 = type.GetConstructor(new Type[0]);
                                 if (constructor1 != null)
                                 {
-                                    object[] paramList1 = new object[0];
-                                    IPlayAdvisor advisor = constructor1.Invoke(paramList1) as IPlayAdvisor;
+                                    IPlayAdvisor advisor = constructor1.Invoke(new object[0]) as IPlayAdvisor;
                                     if (advisor != null)
                                     {
                                         advisor.PlayerLevel = paa.Level;

@@ -19,9 +19,7 @@ namespace PlayCardAdvisor
 
 		public override ICard GetPlayCard(IHand hand, IPlay play, IPlayer player, IRound round)
 		{
-			// inv is true, so "!= inv" reads as "is false". A null from any nullable check fails
-			// its test and the rule does not fire.
-			bool inv = true;
+			// A null from any nullable check fails its test and the rule does not fire.
 
 			var ret = base.GetPlayCard(hand, play, player, round);
 
@@ -33,10 +31,10 @@ namespace PlayCardAdvisor
 					if (IsColorPlayed() == false)
 					{
 						// Partner has not yet played in this trick.
-						if (HasPartnerPlayed().HasValue && HasPartnerPlayed().Value != inv)
+						if (HasPartnerPlayed().HasValue && HasPartnerPlayed().Value == false)
 						{
 							// The current winning card is not the highest trump left.
-							if (IsHighestTrumpCard(round.HighestCard).HasValue && IsHighestTrumpCard(round.HighestCard).Value != inv)
+							if (IsHighestTrumpCard(round.HighestCard).HasValue && IsHighestTrumpCard(round.HighestCard).Value == false)
 							{
 								if (HasPartnerTrump().HasValue && HasPartnerTrump().Value == true)
 								{

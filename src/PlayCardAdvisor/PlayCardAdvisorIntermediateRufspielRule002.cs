@@ -22,7 +22,6 @@ namespace PlayCardAdvisor
 
 		public override ICard GetPlayCard(IHand hand, IPlay play, IPlayer player, IRound round)
 		{
-			bool inv = true;
 			var ret = base.GetPlayCard(hand, play, player, round);
 
 			if (this.IsFirst() == false)
@@ -42,7 +41,7 @@ namespace PlayCardAdvisor
 									// If even that trump would be the highest, the card is chosen
 									// instead by lowest TrumpValue over all playable cards, which
 									// may be a non-trump.
-									if (IsHighestTrumpCard(trump).HasValue && IsHighestTrumpCard(trump).Value == inv)
+									if (IsHighestTrumpCard(trump).HasValue && IsHighestTrumpCard(trump).Value == true)
 									{
 										ret = GetPlayableCards().OrderBy(c => c.TrumpValue).FirstOrDefault();
 									}
