@@ -1204,7 +1204,7 @@ public class GameController : MonoBehaviour
             StartCoroutine(MovePlayerCardsToTableSlot(card.gameObject, slot, e.Player.Position));
 
             // Remove players bet info in community
-            if (e.Player.RealPlayer && Play.GetHandForPlayer(e.Player).CurrentCards < 8)
+            if (e.Player.RealPlayer && Play.GetHandForPlayer(e.Player).CurrentCards < Game.AmountOfCardsPerPlayers)
             {
                 ResetPlayersNameDisplay();
 
@@ -1613,7 +1613,7 @@ public class GameController : MonoBehaviour
                     var handSlots = GetHandSlotsForPlayer(player);
 
                     var newCards = hand.GetCards().ToList();
-                    for (var i = 0; i < 8; i++)
+                    for (var i = 0; i < Game.AmountOfCardsPerPlayers; i++)
                     {
                         var cardController = GetCard(newCards[i]);
                         cardController.gameObject.SetActive(true);
@@ -1624,7 +1624,7 @@ public class GameController : MonoBehaviour
                     }
 
 
-                    for (var i = 0; i < 8; i++)
+                    for (var i = 0; i < Game.AmountOfCardsPerPlayers; i++)
                     {
                          var cardController = GetCard(newCards[i]);
                          cardController.SetAnimation(handSlots.slots[i].transform);
@@ -1642,7 +1642,7 @@ public class GameController : MonoBehaviour
                 {
                     var hand = play.GetHandForPlayer(player);
                     var newCards = hand.GetCards().ToList();
-                    for (var i = 0; i < 8; i++)
+                    for (var i = 0; i < Game.AmountOfCardsPerPlayers; i++)
                     {
                         var cardController = GetCard(newCards[i]);
                         cardController.SetSorting(i, 0);
@@ -2636,7 +2636,7 @@ public class GameController : MonoBehaviour
         var infos = info.Split('|');
 
         var player = Game.Players.Find(p => p.Name == infos[0]);
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < Game.AmountOfCardsPerPlayers; i++)
         {
             eCardType type = (eCardType)Enum.Parse(typeof(eCardType), infos[i * 2 + 1]);
             eCardColor color = (eCardColor)Enum.Parse(typeof(eCardColor), infos[i * 2 + 2]);
