@@ -16,8 +16,7 @@ public class PlayCardAdvisorBeginnerRufspielRule003 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard result = null;
-        bool bIsPlayer = IsPlayer();
-        if (!bIsPlayer && IsFirst())
+        if (!IsPlayer() && IsFirst())
         {
             bool bGruen = false;
             bool bEichel = false;

@@ -16,12 +16,10 @@ public class PlayCardAdvisorBeginnerRufspielRule004 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard result = null;
-        bool bIsPlayer = IsPlayer();
-        if (bIsPlayer && IsFirst())
+        if (IsPlayer() && IsFirst())
         {
-            int trump = GetTrump();
             // Only exactly zero trump counts; any trump in hand stops this rule.
-            if (trump == 0)
+            if (GetTrump() == 0)
             {
                 // The first playable ace in hand order is taken; with no ace the rule returns
                 // null.

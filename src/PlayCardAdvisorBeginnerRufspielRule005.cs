@@ -23,8 +23,7 @@ public class PlayCardAdvisorBeginnerRufspielRule005 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard card = null;
-        bool isPlayer = IsPlayer();
-        if (isPlayer && IsFirst())
+        if (IsPlayer() && IsFirst())
         {
             int trump = GetTrump();
             int ass = hand.GetAmount(eCardType.Ass);

@@ -22,8 +22,7 @@ public class PlayCardAdvisorBeginnerSoloRule002 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard card = null;
-        bool isPlayer = IsPlayer();
-        if (isPlayer == false)
+        if (IsPlayer() == false)
         {
             if (round.FirstCard != null)
             {

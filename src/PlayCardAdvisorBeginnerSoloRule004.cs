@@ -21,8 +21,7 @@ public class PlayCardAdvisorBeginnerSoloRule004 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard card = null;
-        bool isPlayer = IsPlayer();
-        if (isPlayer == false)
+        if (IsPlayer() == false)
         {
             if (IsColorPlayed())
             {

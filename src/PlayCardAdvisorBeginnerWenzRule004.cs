@@ -19,9 +19,8 @@ public class PlayCardAdvisorBeginnerWenzRule004 : PlayCardAdvisorBase
     {
         base.GetPlayCard(hand, play, player, round);
         ICard card = null;
-        bool isPlayer = this.IsPlayer();
 
-        if (!isPlayer
+        if (!this.IsPlayer()
             && round.FirstCard != null
             && play.IsCardTrump(round.FirstCard)
             && !this.IsRoundBelongToUs())
